@@ -1,0 +1,11 @@
+namespace iVenta.CONTPAQi.Interfaces
+{
+    /// <summary>
+    /// Lists skim concepts, either all or only one skim type's.
+    /// </summary>
+    public interface IConceptosSkimVentaRepository<T> where T : class, new()
+    {
+        public List<T> ObtenerConceptosSkim();
+        public List<T> ObtenerConceptosSkim(int tipoSkim);
+    }
+}

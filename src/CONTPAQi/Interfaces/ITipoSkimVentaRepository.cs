@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Dtos;
+using iVenta.CONTPAQi.Dtos;
+using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
+
+namespace iVenta.CONTPAQi.Interfaces;
+public interface ITipoSkimVentaRepository<T>
+{
+    /// <summary>
+    /// Returns every skim type whose Status is not Eliminado.
+    /// </summary>
+    public List<T> ObtenerTiposSkim();
+}

@@ -1,0 +1,36 @@
+using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Dtos;
+using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Repositories;
+using Microsoft.Extensions.Logging;
+
+namespace iVenta.CONTPAQi.SQL;
+
+/// <summary>
+/// Pass-through to the SDK currency repository, lookup by id or by name. Nulls and exceptions come
+/// back unchanged.
+/// </summary>
+public class MonedasVentaRepository<T> : iVenta.CONTPAQi.Interfaces.IMonedasVentaRepository<T> where T : class, new()
+{
+    private IMonedaSqlRepository<T> _monedaRepository;
+    public MonedasVentaRepository(IMonedaSqlRepository<T> monedaRepository, ILogger<MonedasVentaRepository<T>> logger)
+    {
+        _monedaRepository = monedaRepository;
+    }
+
+    public T BuscarPorId(int idMoneda)
+    {
+        T t = _monedaRepository.BuscarPorId(idMoneda);
+        return t;
+    }
+
+    public T BuscarPorNombre(string nombreMoneda)
+    {
+        T t = _monedaRepository.BuscarPorNombre(nombreMoneda);
+        return t;
+    }
+
+    public List<T> TraerTodo()
+    {
+        List<T> t = _monedaRepository.TraerTodo();
+        return t;
+    }
+}
