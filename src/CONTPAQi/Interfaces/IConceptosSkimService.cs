@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Comun;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
-using iVenta.CONTPAQi.Dtos;
 using iVenta.CONTPAQi.Sql;
-using iVenta.Data;
 using iVenta.Models;
 
 namespace iVenta.CONTPAQi.Interfaces;
@@ -12,7 +10,7 @@ namespace iVenta.CONTPAQi.Interfaces;
 /// Contract for creating, editing and deactivating skim concepts. A deactivated concept is marked
 /// Eliminado, not deleted, and the change records the user and time.
 /// </summary>
-public interface IConceptosSkimService<T>
+public partial interface IConceptosSkimService<T>
 {
     public List<T> ListarConceptosSkim();
     public void AgregarConceptoSkim(T conceptoSkim);

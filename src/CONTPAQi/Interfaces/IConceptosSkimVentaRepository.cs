@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Dtos;
-using iVenta.CONTPAQi.Dtos;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
 
 namespace iVenta.CONTPAQi.Interfaces;
-public interface IConceptosSkimVentaRepository<T>
+public partial interface IConceptosSkimVentaRepository<T>
 {
     /// <summary>
     /// Returns every concept whose Status is not Eliminado.

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Dtos;
-using iVenta.CONTPAQi.Dtos;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
 
 namespace iVenta.CONTPAQi.Interfaces;
-public interface ITipoSkimVentaRepository<T>
+public partial interface ITipoSkimVentaRepository<T>
 {
     /// <summary>
     /// Returns every skim type whose Status is not Eliminado.

@@ -9,7 +9,6 @@ using System.Data;
 using IdeaSys.Contpaqi.Comercial.Sql.Requests;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
 using iVenta.CONTPAQi.Interfaces;
-using iVenta.Services.Interface;
 
 namespace iVenta.CONTPAQi.Sql
 {
@@ -47,6 +46,14 @@ namespace iVenta.CONTPAQi.Sql
             }
             // Any error leaves this as an empty list.
             return conceptosSkim;
+        }
+
+        /// <summary>
+        /// Same as ObtenerConceptosSkim, for one skim type only.
+        /// </summary>
+        public List<idsConceptosSkim> ObtenerConceptosSkim(int tipoSkim)
+        {
+            return ObtenerConceptosSkim().Where(w => w.IdTipoSkim == tipoSkim).ToList();
         }
     }
 }

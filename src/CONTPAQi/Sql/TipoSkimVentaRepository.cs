@@ -9,7 +9,6 @@ using System.Data;
 using IdeaSys.Contpaqi.Comercial.Sql.Requests;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
 using iVenta.CONTPAQi.Interfaces;
-using iVenta.Services.Interface;
 
 namespace iVenta.CONTPAQi.Sql
 {

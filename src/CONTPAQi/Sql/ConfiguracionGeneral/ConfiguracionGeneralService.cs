@@ -1,5 +1,4 @@
 using iVenta.CONTPAQi.Interfaces;
-using iVenta.CONTPAQi.SQL.UsuarioCaja;
 using IdeaSys.Contpaqi.Comercial.Sdk;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Common;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Empresa;

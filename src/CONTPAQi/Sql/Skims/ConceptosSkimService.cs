@@ -2,9 +2,6 @@ using IdeaSys.Contpaqi.Comercial.Sql.Contexts;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
 using IdeaSys.Contpaqi.Comercial.Sql.Repositories.Common;
 using iVenta.CONTPAQi.Interfaces;
-using iVenta.Interfaces;
-using iVenta.Model.RepositoryUtils;
-using iVenta.Model.Skim;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.VisualBasic;
 using System;
@@ -59,6 +56,23 @@ namespace iVenta.CONTPAQi.SQL.Skims
             adminisradorSkim.IdTipoSkim = idTipoSkim;
 
             _context.SaveChanges();
+        }
+
+        /// <summary>
+        /// Lists the concepts that are not withdrawn.
+        /// </summary>
+        public List<idsConceptosSkim> ListarConceptosSkim()
+        {
+            return _context.idsConceptosSkims.Where(c => c.Baja == false).ToList();
+        }
+
+        /// <summary>
+        /// Withdraws the concept without recording who did it; returns the number of rows saved.
+        /// </summary>
+        public int modificarEstatusConceptoSkim(int idConceptoSkim)
+        {
+            _context.idsConceptosSkims.Find(idConceptoSkim).Baja = true;
+            return _context.SaveChanges();
         }
     }
 }
