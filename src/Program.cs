@@ -1,6 +1,9 @@
 using iVenta;
 using iVenta.CONTPAQi.Data;
 using iVenta.CONTPAQi.Interfaces;
+using iVenta.CONTPAQi.SDK.Agentes;
+using iVenta.CONTPAQi.SDK.Documentos;
+using iVenta.CONTPAQi.SDK.Sesion;
 using iVenta.CONTPAQi.SQL;
 using iVenta.CONTPAQi.SQL.Cajas;
 using iVenta.CONTPAQi.SQL.ConfiguracionGeneral;
@@ -9,6 +12,7 @@ using iVenta.CONTPAQi.SQL.TiposCambio;
 using iVenta.CONTPAQi.SQL.Turnos;
 using iVenta.CONTPAQi.SQL.Ventas;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Repositories;
+using IdeaSys.Contpaqi.Comercial.Sdk.Extras.Interfaces;
 using IdeaSys.Contpaqi.Comercial.Sql.Contexts;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
 using Microsoft.EntityFrameworkCore;
@@ -45,6 +49,19 @@ public partial class Program
         services.AddDbContext<IdsContpaqiSqlDbContext>((sp, o) => o.UseSqlite(sp.GetRequiredService<ContpaqiComercialEmpresaDbContext>().Database.GetDbConnection()));
         services.AddDbContext<IdsContpaqiSqlCatalogosDbContext>((sp, o) => o.UseSqlite(sp.GetRequiredService<ContpaqiComercialEmpresaDbContext>().Database.GetDbConnection()));
 
+        // The CONTPAQi SDK: the user's session with its open company, and the program's wrappers over it.
+        services.AddScoped<ComercialSdkSesion>();
+        services.AddScoped<IComercialSdkSesionService>(sp => sp.GetRequiredService<ComercialSdkSesion>());
+        services.AddScoped<IDocumentoService, ComercialSdkDocumentos>();
+        services.AddScoped<IMovimientoService, ComercialSdkMovimientos>();
+        services.AddScoped<IAgenteService, ComercialSdkAgentes>();
+        services.AddScoped<SesionService>();
+        services.AddScoped<EmpresaService>();
+        services.AddScoped<DocumentoService>();
+        services.AddScoped<MovimientoService>();
+        services.AddScoped<AgentesService>();
+        services.AddScoped(typeof(iVenta.CONTPAQi.SDK.Agentes.AgentesRepository<>));
+
         // The SDK's read-only repositories over those databases.
         services.AddScoped(typeof(IAgenteSqlRepository<>), typeof(AgenteRepository<>));
         services.AddScoped(typeof(IAgenteSdkRepository<>), typeof(AgenteRepository<>));
@@ -62,7 +79,7 @@ public partial class Program
         services.AddScoped(typeof(ICAC10000Repository<>), typeof(CAC10000Repository<>));
 
         // The program's repositories and services.
-        services.AddScoped(typeof(AgentesRepository<>));
+        services.AddScoped(typeof(iVenta.CONTPAQi.SQL.AgentesRepository<>));
         services.AddScoped(typeof(IAlmacenVentaRepository<>), typeof(AlmacenVentaRepository<>));
         services.AddScoped(typeof(IClienteVentaRepository<>), typeof(ClientesRepository<>));
         services.AddScoped(typeof(IConceptoDocumentoVentaRepository<>), typeof(ConceptoDocumentoVentaRepository<>));

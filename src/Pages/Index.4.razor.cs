@@ -631,7 +631,7 @@ namespace iVenta.Pages
                     Movimiento movi = (Movimiento)gridVentas.SelectedDataItem;
 
                     Dictionary<string, string> parametrosUpdateMov = new Dictionary<string, string>();
-                    parametrosUpdateMov.Add("CPORCENTAJEDESCUENTO", DescuentoProducto);
+                    parametrosUpdateMov.Add("CPORCENTAJEDESCUENTO1", DescuentoProducto);
                     movimientosSDKService.Actualizar(movi.Id, parametrosUpdateMov);
 
                     CargarVenta(idDocumento);
@@ -679,7 +679,7 @@ namespace iVenta.Pages
                     Dictionary<string, string> parametrosUpdateMov = new Dictionary<string, string>();
                     // The note goes to the focused line only, then the sale is reloaded to show
                     // it.
-                    parametrosUpdateMov.Add("COBSERVACIONES", ObservacionDetalleMovto);
+                    parametrosUpdateMov.Add("COBSERVAMOV", ObservacionDetalleMovto);
                     movimientosSDKService.Actualizar(movi.Id, parametrosUpdateMov);
 
                     CargarVenta(idDocumento);

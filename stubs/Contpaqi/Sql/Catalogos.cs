@@ -99,6 +99,8 @@ namespace IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa
         public string CCODIGOAGENTE { get; set; }
         public string CNOMBREAGENTE { get; set; }
         public int CTIPOAGENTE { get; set; }
+        public DateTime CFECHAALTAAGENTE { get; set; }
+        public string CTEXTOEXTRA1 { get; set; }
     }
 
     /// <summary>A lot, customs or serial layer of a product in a warehouse.</summary>

@@ -39,16 +39,21 @@ namespace IdeaSys.Contpaqi.Comercial.Sql.Contexts
 
         public bool CambiarConexionComercialEmpresa(string empresa)
         {
+            AsegurarEmpresa(empresa);
             Empresa = empresa;
-            if (!File.Exists(RutaArchivo(empresa)))
-            {
-                using var context = new ContpaqiComercialEmpresaDbContext(this);
-                context.Database.EnsureCreated();
-                DemoData.LlenarEmpresa(context, empresa);
-                if (datosEmpresa != null)
-                    CargarDatos(context, datosEmpresa);
-            }
             return true;
+        }
+
+        /// <summary>Creates the company's database when its file is missing.</summary>
+        public void AsegurarEmpresa(string empresa)
+        {
+            if (File.Exists(RutaArchivo(empresa)))
+                return;
+            using var context = new ContpaqiComercialEmpresaDbContext(this, empresa);
+            context.Database.EnsureCreated();
+            DemoData.LlenarEmpresa(context, empresa);
+            if (datosEmpresa != null)
+                CargarDatos(context, datosEmpresa);
         }
 
         /// <summary>Adds the rows of a JSON file of the host program: { "table": [ { "column": value } ] }.</summary>
@@ -65,7 +70,7 @@ namespace IdeaSys.Contpaqi.Comercial.Sql.Contexts
 
         public string RutaArchivo(string baseDatos) => Path.Combine(carpeta, baseDatos + ".db");
 
-        public string CadenaEmpresa => Empresa is null ? "Data Source=:memory:" : "Data Source=" + RutaArchivo(Empresa);
+        public string Cadena(string empresa) => empresa is null ? "Data Source=:memory:" : "Data Source=" + RutaArchivo(empresa);
 
         public string CadenaGeneral => "Data Source=" + RutaArchivo(DemoData.BaseGeneral);
     }
@@ -88,8 +93,8 @@ namespace IdeaSys.Contpaqi.Comercial.Sql.Contexts
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder) => optionsBuilder.UseSqlite(conexion.CadenaGeneral);
     }
 
-    /// <summary>The database of the company that is open when the context is first used.</summary>
-    public class ContpaqiComercialEmpresaDbContext(DatabaseConnectionService conexion) : ContpaqiDbContext
+    /// <summary>The database of the given company, else of the company open when the context is first used.</summary>
+    public class ContpaqiComercialEmpresaDbContext(DatabaseConnectionService conexion, string empresa = null) : ContpaqiDbContext
     {
         public DbSet<idsCajas> idsCajas { get; set; }
         public DbSet<idsVentas> IdsVentas { get; set; }
@@ -115,7 +120,7 @@ namespace IdeaSys.Contpaqi.Comercial.Sql.Contexts
         public DbSet<CapasProductos> admCapasProducto { get; set; }
         public DbSet<CaracteristicasProductos> admCaracteristicasValores { get; set; }
 
-        protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder) => optionsBuilder.UseSqlite(conexion.CadenaEmpresa);
+        protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder) => optionsBuilder.UseSqlite(conexion.Cadena(empresa ?? conexion.Empresa));
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {

@@ -1,4 +1,5 @@
 using iVenta.CONTPAQi.Interfaces;
+using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Dtos;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Enums;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Models;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Repositories;
