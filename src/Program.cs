@@ -16,6 +16,7 @@ using IdeaSys.Contpaqi.Comercial.Sdk.Extras.Interfaces;
 using IdeaSys.Contpaqi.Comercial.Sql.Contexts;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.FileProviders;
 
 var builder = WebApplication.CreateBuilder(args);
 builder.WebHost.UseStaticWebAssets();
@@ -30,6 +31,8 @@ using (var scope = app.Services.CreateScope())
     scope.ServiceProvider.GetRequiredService<DatabaseConnectionService>();
 
 app.MapStaticAssets();
+// The page-side libraries that package.json installs.
+app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(Path.Combine(app.Environment.ContentRootPath, "node_modules")), RequestPath = "/lib" });
 app.UseAntiforgery();
 app.MapRazorComponents<App>().AddInteractiveServerRenderMode();
 
@@ -42,6 +45,8 @@ public partial class Program
     /// </summary>
     public static void AgregarServicios(IServiceCollection services)
     {
+        services.AddScoped<Toolbelt.Blazor.HotKeys2.HotKeys>();
+
         // CONTPAQi databases: general (companies, users) and the open company.
         services.AddScoped<DatabaseConnectionService>();
         services.AddScoped<ContpaqiComercialGeneralDbContext>();
