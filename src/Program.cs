@@ -11,10 +11,12 @@ using iVenta.CONTPAQi.SQL.Skims;
 using iVenta.CONTPAQi.SQL.TiposCambio;
 using iVenta.CONTPAQi.SQL.Turnos;
 using iVenta.CONTPAQi.SQL.Ventas;
+using iVenta.Services;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Repositories;
 using IdeaSys.Contpaqi.Comercial.Sdk.Extras.Interfaces;
 using IdeaSys.Contpaqi.Comercial.Sql.Contexts;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
+using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.FileProviders;
 
@@ -30,6 +32,8 @@ var app = builder.Build();
 using (var scope = app.Services.CreateScope())
     scope.ServiceProvider.GetRequiredService<DatabaseConnectionService>();
 
+// An unknown address loads the program, whose router shows the not-found screen.
+app.UseStatusCodePagesWithReExecute("/login");
 app.MapStaticAssets();
 // The page-side libraries that package.json installs.
 app.UseStaticFiles(new StaticFileOptions { FileProvider = new PhysicalFileProvider(Path.Combine(app.Environment.ContentRootPath, "node_modules")), RequestPath = "/lib" });
@@ -46,6 +50,13 @@ public partial class Program
     public static void AgregarServicios(IServiceCollection services)
     {
         services.AddScoped<Toolbelt.Blazor.HotKeys2.HotKeys>();
+
+        // The logged-in user of the browser session.
+        services.AddScoped<UsuariosService>();
+        services.AddScoped<ProtectedSessionStorage>();
+        services.AddScoped<SessionAuthenticationStateProvider>();
+        services.AddScoped<AuthenticationStateProvider>(sp => sp.GetRequiredService<SessionAuthenticationStateProvider>());
+        services.AddAuthorizationCore();
 
         // CONTPAQi databases: general (companies, users) and the open company.
         services.AddScoped<DatabaseConnectionService>();

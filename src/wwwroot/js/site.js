@@ -22,12 +22,9 @@ function Validar(idContenedor) {
     return valido;
 }
 
-// Hides the on-screen keyboard.
+// Hides the on-screen keyboard: it closes on a click outside its field, here on the menu's hidden button.
 function ocultarTeclado() {
-    document.getElementById('KioskBoard-VirtualKeyboard')?.remove();
-    document.body.style.removeProperty('padding-top');
-    document.body.style.removeProperty('padding-bottom');
-    document.activeElement?.blur();
+    (document.getElementById('btnOcultar') || document.body).click();
 }
 
 // Gives the on-screen keyboard that opens on the focused field the page's current theme.

@@ -66,14 +66,12 @@ using Microsoft.JSInterop;
     #nullable disable
     #nullable restore
     #line 9 "C:\Prilaria\EFactura2\iVentaBlazor2\_Imports.razor"
-using iVentaBlazor2;
 
 #line default
 #line hidden
     #nullable disable
     #nullable restore
     #line 10 "C:\Prilaria\EFactura2\iVentaBlazor2\_Imports.razor"
-using iVentaBlazor2.Shared;
 
 #line default
 #line hidden
@@ -110,7 +108,6 @@ using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Dtos;
     using IdeaSys.Contpaqi.Comercial.Sql.Contexts;
     using IdeaSys.Contpaqi.Comercial.Sdk.Excepciones;
     using iVenta.Services;
-    using iVenta.Medidas;
     using Microsoft.AspNetCore.Components.Authorization;
     using System.Linq;
     using Microsoft.Extensions.Configuration;
@@ -940,12 +937,12 @@ namespace __Blazor.iVenta.Pages.Login2
         {
         __builder.OpenComponent<global::DevExpress.Blazor.DxComboBox<TValue, TItem>>(seq);
         __builder.AddComponentParameter(__seq0, "Data", __arg0);
-        __builder.AddComponentParameter(__seq1, "ValueFieldName", __arg1);
+        __builder.AddComponentParameter(__seq1, "InputId", __arg1);
         __builder.AddComponentParameter(__seq2, "TextFieldName", __arg2);
-        __builder.AddComponentParameter(__seq3, "ItemSelect",  __arg3 );
-        __builder.AddComponentParameter(__seq4, "Name", __arg4);
+        __builder.AddComponentParameter(__seq3, "SelectedItemChanged",  __arg3 );
+        __builder.AddComponentParameter(__seq4, "CssClass", __arg4);
         __builder.AddComponentParameter(__seq5, "DropDownWidthMode", __arg5);
-        __builder.AddComponentParameter(__seq6, "class", __arg6);
+        __builder.AddComponentParameter(__seq6, "DropDownCssClass", __arg6);
         __builder.AddComponentParameter(__seq7, "Value", __arg7);
         __builder.AddComponentParameter(__seq8, "ValueChanged",  __arg8 );
         __builder.AddComponentParameter(__seq9, "ValueExpression", __arg9);
