@@ -12,26 +12,34 @@ public sealed class BaseDemo : IDisposable
 {
     public const string Empresa = "adABARROTES_DEMO";
 
-    private readonly string carpeta = Path.Combine(Path.GetTempPath(), "iVentaTests", Guid.NewGuid().ToString("N"));
+    private readonly string carpeta = NuevaCarpeta();
     private readonly ServiceProvider proveedor;
     private readonly IServiceScope scope;
 
     public BaseDemo()
     {
-        var configuracion = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
-        {
-            ["contentRoot"] = Fuentes,
-            ["Contpaqi:CarpetaBases"] = carpeta,
-            ["Contpaqi:DatosEmpresa"] = "CONTPAQi/Data/idsDatos.json",
-        }).Build();
         var services = new ServiceCollection();
-        services.AddSingleton<IConfiguration>(configuracion);
-        services.AddLogging();
-        Program.AgregarServicios(services);
+        Configurar(services, carpeta);
         proveedor = services.BuildServiceProvider();
         scope = proveedor.CreateScope();
         Get<DatabaseConnectionService>().CambiarConexionComercialEmpresa(Empresa);
     }
+
+    /// <summary>The program's services over the demo databases in the given folder.</summary>
+    public static void Configurar(IServiceCollection services, string carpeta)
+    {
+        services.AddSingleton<IConfiguration>(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string>
+        {
+            ["contentRoot"] = Fuentes,
+            ["Contpaqi:CarpetaBases"] = carpeta,
+            ["Contpaqi:DatosEmpresa"] = "CONTPAQi/Data/idsDatos.json",
+        }).Build());
+        services.AddLogging();
+        Program.AgregarServicios(services);
+    }
+
+    /// <summary>A new empty folder for demo databases.</summary>
+    public static string NuevaCarpeta() => Path.Combine(Path.GetTempPath(), "iVentaTests", Guid.NewGuid().ToString("N"));
 
     /// <summary>The folder of the program's sources (src/).</summary>
     public static string Fuentes

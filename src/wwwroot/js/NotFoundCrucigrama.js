@@ -1,4 +1,4 @@
 // Crossword not-found design: lights up its letters one after another.
-document.querySelectorAll('.crucigrama .letra, [class*="letter"]').forEach((letra, i) => {
+document.querySelectorAll('#wordsearch li[class]').forEach((letra, i) => {
     setTimeout(() => letra.classList.add('encendida'), 120 * i);
 });
