@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using DevExpress.Blazor;
 using iVenta.Models;
-using static iVenta.Common.ReferenceObject;
 using IdeaSys.Contpaqi.Comercial.Sql;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
 using iVenta.CONTPAQi.Interfaces;

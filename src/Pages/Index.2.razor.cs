@@ -10,7 +10,6 @@ using iVenta.Shared;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
-using Microsoft.AspNetCore.Components.WebView.WindowsForms;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.JSInterop;
@@ -26,7 +25,6 @@ using UsuarioDto = IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Dtos.UsuarioDto;
 
 namespace iVenta.Pages
 {
-    [Route("/")]
     public partial class Index : IVentaComponentBase, IAsyncDisposable
     {
         /// <summary>

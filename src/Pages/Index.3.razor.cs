@@ -13,7 +13,6 @@ using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Enums;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Models;
 using IdeaSys.Contpaqi.Comercial.Sdk.Extras;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
-using iVenta.DTO;
 using iVenta.Models;
 using iVenta.Services;
 using Microsoft.AspNetCore.Components;
@@ -26,7 +25,6 @@ using Toolbelt.Blazor.HotKeys2;
 
 namespace iVenta.Pages;
 
-[Route("/")]
 public partial class Index : IVentaComponentBase , IAsyncDisposable {
     #region Grids
     IGrid gridVentas { get; set; }
@@ -154,7 +152,7 @@ public partial class Index : IVentaComponentBase , IAsyncDisposable {
                 .Add(Code.F6, () => AbrirModal("divObservacionesVentaModal"),"", Exclude.InputText | Exclude.InputNonText | Exclude.TextArea)
                 .Add(Code.F5, () => AbrirModal("divObservacionesDetalleModal"),"", Exclude.InputText | Exclude.InputNonText | Exclude.TextArea)
                 .Add(Code.F4, () => AbrirModal("divAplicarDescProductoModal"),"", Exclude.InputText | Exclude.InputNonText | Exclude.TextArea)
-                .Add(Code.F7, () => AbrirModal("divReferenciaModal"),"", Exclude.InputText | Exclude.InputNonText | Exclude.TextArea)
+                .Add(Code.F7, () => AbrirModal("divReferenciaVentaModal"),"", Exclude.InputText | Exclude.InputNonText | Exclude.TextArea)
                 .Add(Code.F12, () => AbrirModal("divModalConceptos"),"", Exclude.InputText | Exclude.InputNonText | Exclude.TextArea)
                 .Add(Code.F9, () => LimpiarVenta(),"", Exclude.InputText | Exclude.InputNonText | Exclude.TextArea)
                 .Add(Code.F10, () => {

@@ -1,5 +1,4 @@
 using DevExpress.Data;
-using iVenta.Data;
 using iVenta.Models;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Dtos;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Enums;
@@ -12,7 +11,6 @@ using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
 using Microsoft.AspNetCore.Components.Web;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
-using System.Windows.Forms;
 
 namespace iVenta.Pages
 {
@@ -210,6 +208,7 @@ namespace iVenta.Pages
                         FormaPago = "01"
                         
                     });
+                    concepto = conceptoVenta.CIDDOCUMENTODE;
                 }
 
                 // venta was looked up at the start of this call, so the update runs only when a

@@ -13,7 +13,6 @@ using System.Runtime.InteropServices;
 using Toolbelt.Blazor.HotKeys2;
 using iVenta.CONTPAQi.Interfaces;
 using iVenta.CONTPAQi.SDK.Documentos;
-using iVenta.Componentes;
 using iVenta.Models;
 
 namespace iVenta.Pages
@@ -110,8 +109,6 @@ namespace iVenta.Pages
 
         [Inject]
         private IJSRuntime js { get; set; }
-
-        private IGrid gridVentas { get; set; }
 
         /// <summary>
         /// Removes the selected line and then reloads the sale. The reload must come after the
@@ -350,24 +347,24 @@ namespace iVenta.Pages
         bool _render = false;
 
         /// <summary>
-        /// Draws one ticket line at the current position and moves down by a.salto. The struct is
-        /// passed by ref so the caller sees the new y. With y at 100 and salto at 15, the next line
-        /// starts at 115.
+        /// Draws one ticket line at the current position and moves down by salto. y is passed by
+        /// ref so the caller sees the new y. With y at 100 and salto at 15, the next line starts at
+        /// 115.
         /// </summary>
-        static void mw(string texto, [Optional, DefaultParameterValue(false)] bool bold, ref dm a)
+        static void mw(string texto, bool bold, ref int x, ref int y, int salto, ref System.Drawing.Printing.PrintPageEventArgs pe, Font printFont, Font printFontBold)
         {
             // A null or empty text draws nothing but still advances, which prints a blank line.
             if (string.IsNullOrEmpty(texto))
             {
-                a.y += a.salto;
+                y += salto;
             }
             else
             {
                 // Bold picks printFontBold, otherwise printFont. The text's top-left corner goes
-                // at (a.x, a.y).
-                if (bold) a.pe.Graphics.DrawString(texto, a.printFontBold, Brushes.Black, a.x, a.y);
-                else a.pe.Graphics.DrawString(texto, a.printFont, Brushes.Black, a.x, a.y);
-                a.y += a.salto;
+                // at (x, y).
+                if (bold) pe.Graphics.DrawString(texto, printFontBold, Brushes.Black, x, y);
+                else pe.Graphics.DrawString(texto, printFont, Brushes.Black, x, y);
+                y += salto;
             }
         }
     }

@@ -5,24 +5,16 @@ using System.Drawing.Printing;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Models;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Models.Admin;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.ValueObjects;
-using iVenta.Enums;
-using iVenta.ISOCountry;
 using iVenta.Models;
-using iVenta.Wrappers;
-using iVenta.WrapperSql;
-using iVenta.WrapperSql.Models;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
 
 using Microsoft.AspNetCore.Components;
 using DevExpress.Blazor;
-using iVenta.Extensions;
 using IdeaSys.Contpaqi.Comercial.Sdk;
-using iVenta.Helpers;
 
 #endregion
 namespace iVenta.Pages;
 
-[Route("/")]
 public partial class Index : IVentaComponentBase, IAsyncDisposable
 {
 	/// <summary>
@@ -48,7 +40,7 @@ public partial class Index : IVentaComponentBase, IAsyncDisposable
 	/// must stay constant and unique per position, because Blazor's diffing matches elements by
 	/// them.
 	/// </summary>
-	private RenderFragment BodyCellDisplayTemplateData_ProductoProperty(GridDataColumnCellDisplayTemplateContext context)
+	private RenderFragment CeldaMovimientoVenta(GridDataColumnCellDisplayTemplateContext context)
 	{
 		RenderFragment fragment = builder3 =>
 		{

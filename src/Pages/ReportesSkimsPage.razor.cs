@@ -1,6 +1,5 @@
 using DevExpress.Blazor;
 using iVenta.CONTPAQi.Interfaces;
-using iVenta.DTOs;
 using iVenta.Models;
 using IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Dtos;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;

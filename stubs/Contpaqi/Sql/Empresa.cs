@@ -81,7 +81,9 @@ public class idsSkims
     public decimal ValorTipoCambio { get; set; }
     public string ClaveMoneda { get; set; }
     public DateTime Fecha { get; set; }
+    public int IdUsuarioAlta { get; set; }
     public DateTime FechaHoraAlta { get; set; }
+    public DateTime FechaHoraCambio { get; set; }
     public bool Baja { get; set; }
     [NotMapped] public string ConceptoSkim { get; set; }
     [NotMapped] public string NombreCaja { get; set; }
@@ -148,6 +150,7 @@ public class idsConfiguracionGeneral
     public string Fuente { get; set; }
     public int TamanoFuente { get; set; }
     public string TamanoPapel { get; set; }
+    public DateTime FechaHoraCambio { get; set; }
 }
 
 public class admTiposCambio
