@@ -29,7 +29,7 @@ namespace iVenta.Services
                 {
                     var guardado = await _storage.GetAsync<Usuario>(Clave);
                     if (guardado.Success && guardado.Value != null)
-                        _usuariosService.Usuario = guardado.Value;
+                        Asignar(guardado.Value);
                 }
                 catch (Exception)
                 {
@@ -47,16 +47,28 @@ namespace iVenta.Services
             if (usuario != null)
             {
                 usuario.IsAuthenticated = true;
-                _usuariosService.Usuario = usuario;
+                Asignar(usuario);
                 await _storage.SetAsync(Clave, usuario);
             }
             else
             {
-                _usuariosService.Usuario = new Usuario();
+                Asignar(new Usuario());
                 await _storage.DeleteAsync(Clave);
             }
             _leido = true;
             NotifyAuthenticationStateChanged(Task.FromResult(Estado(_usuariosService.Usuario)));
+        }
+
+        private void Asignar(Usuario usuario)
+        {
+            var actual = _usuariosService.Usuario;
+            actual.IsAuthenticated = usuario.IsAuthenticated;
+            actual.Id = usuario.Id;
+            actual.UserName = usuario.UserName;
+            actual.Password = usuario.Password;
+            actual.Role = usuario.Role;
+            actual.NombreEmpresa = usuario.NombreEmpresa;
+            actual.ConceptoDocumento = usuario.ConceptoDocumento;
         }
 
         private static AuthenticationState Estado(Usuario usuario)

@@ -3,10 +3,11 @@ using iVenta.Models;
 namespace iVenta.Services
 {
     /// <summary>
-    /// The user of this browser session; empty and not authenticated until a login sets it.
+    /// The user of this browser session; empty and not authenticated until a login fills it. It stays the same
+    /// object for the whole session, so whoever holds it sees the login and the logout.
     /// </summary>
     public class UsuariosService
     {
-        public Usuario Usuario { get; set; } = new Usuario();
+        public Usuario Usuario { get; } = new Usuario();
     }
 }
