@@ -28,7 +28,7 @@ namespace iVenta.Pages
         private AuthenticationStateProvider authStateProvider { get; set; }
         [Inject]
         private IJSRuntime js { get; set; }
-        [Parameter]
+        [CascadingParameter]
         public iVenta.Models.Main Main { get; set; } = new();
         [Inject]
         private SesionService sesionSDKService { get; set; }

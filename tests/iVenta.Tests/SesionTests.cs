@@ -23,7 +23,7 @@ public sealed class SesionTests : IDisposable
     private readonly List<BunitContext> circuitos = new();
 
     /// <summary>A browser session: the program's services and the layout around a page body.</summary>
-    private (BunitContext Circuito, IRenderedComponent<CascadingAuthenticationState> Pantalla) Abrir(string guardado = null)
+    private (BunitContext Circuito, IRenderedComponent<CascadingAuthenticationState> Pantalla) Abrir(string guardado = null, Usuario usuario = null, RenderFragment cuerpo = null)
     {
         var circuito = new BunitContext();
         circuitos.Add(circuito);
@@ -33,8 +33,10 @@ public sealed class SesionTests : IDisposable
         BaseDemo.Configurar(circuito.Services, carpeta);
         circuito.Services.AddSingleton(proteccion);
         circuito.Services.GetRequiredService<AuthenticationStateProvider>().GetAuthenticationStateAsync().Wait();
+        if (usuario != null)
+            circuito.Services.GetRequiredService<SessionAuthenticationStateProvider>().UpdateAuthenticationState(usuario).Wait();
         var pantalla = circuito.Render<CascadingAuthenticationState>(p => p.AddChildContent<MainLayout>(l =>
-            l.Add(x => x.Body, (RenderFragment)(b => b.AddMarkupContent(0, "<p id=\"cuerpo\">Pantalla</p>")))));
+            l.Add(x => x.Body, cuerpo ?? (b => b.AddMarkupContent(0, "<p id=\"cuerpo\">Pantalla</p>")))));
         return (circuito, pantalla);
     }
 
@@ -105,6 +107,19 @@ public sealed class SesionTests : IDisposable
         recargada.WaitForElement("#cuerpo");
         Assert.Equal("SUPERVISOR", segundo.Services.GetRequiredService<UsuariosService>().Usuario.UserName);
         recargada.WaitForAssertion(() => Assert.True(segundo.Services.GetRequiredService<SesionService>().IsSdkInicializado));
+    }
+
+    [Fact]
+    public void ElLoginAnteriorRechazaUnaContrasenaQueNoEsLaDelUsuario()
+    {
+        var supervisor = new Usuario { Id = "1", UserName = "SUPERVISOR", NombreEmpresa = "C:/Compac/Empresas/adABARROTES_DEMO" };
+        var (_, pantalla) = Abrir(usuario: supervisor, cuerpo: b => { b.OpenComponent<iVenta.Pages.Login>(0); b.CloseComponent(); });
+
+        pantalla.Find("#floatingInput").Change("CAJERO");
+        pantalla.Find("#floatingPassword").Change("mala");
+        pantalla.Find("button[type=submit]").Click();
+
+        pantalla.WaitForAssertion(() => Assert.Contains("Credenciales Inválidas", pantalla.Find(".toast-body").TextContent));
     }
 
     [Fact]
