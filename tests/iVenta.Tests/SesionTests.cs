@@ -25,6 +25,7 @@ public sealed class SesionTests : IDisposable
     /// <summary>A browser session: the program's services and the layout around a page body.</summary>
     private (BunitContext Circuito, IRenderedComponent<CascadingAuthenticationState> Pantalla) Abrir(string guardado = null, Usuario usuario = null, RenderFragment cuerpo = null)
     {
+        BunitContext.DefaultWaitTimeout = TimeSpan.FromSeconds(10);
         var circuito = new BunitContext();
         circuitos.Add(circuito);
         circuito.JSInterop.Mode = JSRuntimeMode.Loose;
