@@ -145,18 +145,15 @@ namespace IdeaSys.Contpaqi.Comercial.Sdk.Extras.Interfaces
                 m.CRETENCION2 = Porcentaje(baseImpuestos, m.CPORCENTAJERETENCION2);
                 m.CTOTAL = Math.Round(baseImpuestos + m.CIMPUESTO1 + m.CIMPUESTO2 + m.CIMPUESTO3 - m.CRETENCION1 - m.CRETENCION2, 2);
             }
-            if (movimientos.Count > 0 || documento.CIDDOCUMENTODE != 9)
-            {
-                documento.CNETO = movimientos.Sum(m => m.CNETO);
-                documento.CDESCUENTOMOV = movimientos.Sum(m => m.CDESCUENTO1 + m.CDESCUENTO2 + m.CDESCUENTO3 + m.CDESCUENTO4 + m.CDESCUENTO5);
-                documento.CIMPUESTO1 = movimientos.Sum(m => m.CIMPUESTO1);
-                documento.CIMPUESTO2 = movimientos.Sum(m => m.CIMPUESTO2);
-                documento.CIMPUESTO3 = movimientos.Sum(m => m.CIMPUESTO3);
-                documento.CRETENCION1 = movimientos.Sum(m => m.CRETENCION1);
-                documento.CRETENCION2 = movimientos.Sum(m => m.CRETENCION2);
-                documento.CTOTAL = Math.Round(movimientos.Sum(m => m.CTOTAL), 2);
-                documento.CPENDIENTE = documento.CTOTAL;
-            }
+            documento.CNETO = movimientos.Sum(m => m.CNETO);
+            documento.CDESCUENTOMOV = movimientos.Sum(m => m.CDESCUENTO1 + m.CDESCUENTO2 + m.CDESCUENTO3 + m.CDESCUENTO4 + m.CDESCUENTO5);
+            documento.CIMPUESTO1 = movimientos.Sum(m => m.CIMPUESTO1);
+            documento.CIMPUESTO2 = movimientos.Sum(m => m.CIMPUESTO2);
+            documento.CIMPUESTO3 = movimientos.Sum(m => m.CIMPUESTO3);
+            documento.CRETENCION1 = movimientos.Sum(m => m.CRETENCION1);
+            documento.CRETENCION2 = movimientos.Sum(m => m.CRETENCION2);
+            documento.CTOTAL = Math.Round(movimientos.Sum(m => m.CTOTAL), 2);
+            documento.CPENDIENTE = documento.CTOTAL;
             db.SaveChanges();
         }
 

@@ -30,8 +30,7 @@ namespace IdeaSys.Contpaqi.Comercial.Sql.Contexts
                 general.AddRange(DemoData.Empresas());
                 general.SaveChanges();
                 foreach (var empresa in DemoData.Empresas())
-                    CambiarConexionComercialEmpresa(new DirectoryInfo(empresa.CRUTADATOS).Name);
-                Empresa = null;
+                    AsegurarEmpresa(new DirectoryInfo(empresa.CRUTADATOS).Name);
             }
         }
 
@@ -135,9 +134,11 @@ namespace IdeaSys.Contpaqi.Comercial.Sql.Repositories.Common
 {
     using IdeaSys.Contpaqi.Comercial.Sql.Contexts;
 
-    /// <summary>Base of the program's repositories over the company database.</summary>
-    public abstract class ContpaqiComercialSqlRepositoryBase<T>(ContpaqiComercialEmpresaDbContext context) where T : class
+    /// <summary>Base of the program's repositories over the company database; they keep the context themselves.</summary>
+    public abstract class ContpaqiComercialSqlRepositoryBase<T> where T : class
     {
-        protected ContpaqiComercialEmpresaDbContext Context { get; } = context;
+        protected ContpaqiComercialSqlRepositoryBase(ContpaqiComercialEmpresaDbContext context)
+        {
+        }
     }
 }
