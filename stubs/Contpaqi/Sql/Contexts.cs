@@ -40,7 +40,7 @@ namespace IdeaSys.Contpaqi.Comercial.Sql.Contexts
         {
             AsegurarEmpresa(empresa);
             Empresa = empresa;
-            return true;
+            return File.Exists(RutaArchivo(empresa));
         }
 
         /// <summary>Creates the company's database when its file is missing.</summary>
