@@ -19,6 +19,10 @@ using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.FileProviders;
+using System.Globalization;
+
+// The program's culture, as on its Mexican Windows host: amounts as "$58.00", dates day first.
+CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo("es-MX");
 
 var builder = WebApplication.CreateBuilder(args);
 builder.WebHost.UseStaticWebAssets();

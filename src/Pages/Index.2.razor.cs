@@ -78,9 +78,9 @@ namespace iVenta.Pages
             builder.OpenComponent<DxComboBox<idsCajas, idsCajas>>(25);
             builder.AddComponentParameter(26, "InputId", "cmbCajas");
             builder.AddComponentParameter(27, "Data", cajasVenta);
-            // ventaAbierta makes the till, customer and warehouse pickers read-only, together with
-            // the sale concept picker further down. While it is true, none of them can change.
-            builder.AddComponentParameter(28, "ReadOnly", ventaAbierta);
+            // A loaded sale (ventaAbierta false) makes the till, customer and warehouse pickers
+            // read-only, together with the sale concept picker further down.
+            builder.AddComponentParameter(28, "ReadOnly", !ventaAbierta);
             // Fires with the picked item itself, alongside ValueChanged. cajaSelectedIndexChanged
             // therefore gets the new till without needing to read cajaActual.
             builder.AddComponentParameter(29, "SelectedItemChanged", EventCallback.Factory.Create<idsCajas>(this, c => cajaSelectedIndexChanged(c)));
@@ -103,7 +103,7 @@ namespace iVenta.Pages
             // ClienteSelectedIndexChanged receives the picked customer directly, in the same way
             // the till handler does.
             builder.AddComponentParameter(41, "SelectedItemChanged", EventCallback.Factory.Create<ClienteProveedorDto>(this, c => ClienteSelectedIndexChanged(c)));
-            builder.AddComponentParameter(42, "ReadOnly", ventaAbierta);
+            builder.AddComponentParameter(42, "ReadOnly", !ventaAbierta);
             // The display field is named by a string and resolved at run time. Renaming the
             // property on ClienteProveedorDto is not caught by the compiler and only shows up on
             // screen.
@@ -123,7 +123,7 @@ namespace iVenta.Pages
             builder.OpenComponent<DxComboBox<AlmacenDto, AlmacenDto>>(52);
             builder.AddComponentParameter(53, "InputId", "cmbAlmacenes");
             builder.AddComponentParameter(54, "Data", Almacenes);
-            builder.AddComponentParameter(55, "ReadOnly", ventaAbierta);
+            builder.AddComponentParameter(55, "ReadOnly", !ventaAbierta);
             // As with the customer picker, CNOMBREALMACEN is looked up by name at run time.
             builder.AddComponentParameter(56, "TextFieldName", "CNOMBREALMACEN");
             builder.AddComponentParameter(57, "ListRenderMode", ListRenderMode.Virtual);
@@ -1311,8 +1311,8 @@ namespace iVenta.Pages
             builder.OpenComponent<DxComboBox<ConceptoDocumentoDto, ConceptoDocumentoDto>>(892);
             builder.AddComponentParameter(893, "InputId", "cmbConceptos");
             builder.AddComponentParameter(894, "Data", Conceptos);
-            builder.AddComponentParameter(895, "ReadOnly", ventaAbierta);
-            // Locked by ventaAbierta like the header pickers. abrirConcepto receives the picked
+            builder.AddComponentParameter(895, "ReadOnly", !ventaAbierta);
+            // Locked while a sale is loaded, like the header pickers. abrirConcepto receives the picked
             // concept directly, while ValueChanged stores it in conceptoVenta.
             builder.AddComponentParameter(896, "SelectedItemChanged", EventCallback.Factory.Create<ConceptoDocumentoDto>(this, c => abrirConcepto(c)));
             builder.AddComponentParameter(897, "TextFieldName", "CNOMBRECONCEPTO");

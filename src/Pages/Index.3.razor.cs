@@ -397,6 +397,7 @@ public partial class Index : IVentaComponentBase , IAsyncDisposable {
                 #endregion
                 // Reloaded so a sale paid or cancelled no longer appears among the open sales.
                 ventasAbiertas = ventasDTO.obtenerVentasAbiertas(cajaActual.IdCaja,clienteVenta.CIDCLIENTEPROVEEDOR);
+                StateHasChanged();
         } catch (Exception EX) {
             await Toast.ShowToast("Mensaje", EX.Message, EToastType.danger, true, 3000);
         }

@@ -565,6 +565,7 @@ namespace iVenta.Pages
                         Fecha = DateTime.Now,
                         FormaPago = CatalogosCfdi.FormaPagoEnum._01,
                         Observaciones = ObservacionVenta,
+                        Referencia = ReferenciaVenta,
                         MetodoPago = CatalogosCfdi.MetodoPagoEnum.PUE,
                         Moneda = mon,
                         TipoCambio = decimal.Parse(tipoCambio),
@@ -656,7 +657,7 @@ namespace iVenta.Pages
 
                     foreach (Movimiento mov in MovimientosVenta)
                     {
-                        mov.Descuentos.Descuento2.Tasa = decimal.Parse(DescuentoGlobal);
+                        movimientosSDKService.Actualizar(mov.Id, new Dictionary<string, string> { { "CPORCENTAJEDESCUENTO2", DescuentoGlobal } });
                     }
                     CargarVenta(idDocumento);
                 }

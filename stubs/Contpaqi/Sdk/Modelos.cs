@@ -24,6 +24,7 @@ namespace IdeaSys.Contpaqi.Comercial.Sdk.Abstractions.Models
         public CatalogosCfdi.FormaPagoEnum FormaPago { get; set; }
         public CatalogosCfdi.MetodoPagoEnum MetodoPago { get; set; }
         public string Observaciones { get; set; }
+        public string Referencia { get; set; }
         public List<Movimiento> Movimientos { get; set; } = new();
         public decimal Total { get; set; }
         public Dictionary<string, string> DatosExtra { get; set; } = new();

@@ -174,7 +174,7 @@ namespace IdeaSys.Contpaqi.Comercial.Sdk.Extras.Interfaces
                 CIDCONCEPTODOCUMENTO = concepto.CIDCONCEPTODOCUMENTO, CIDDOCUMENTODE = concepto.CIDDOCUMENTODE, CSERIEDOCUMENTO = documento.Serie ?? "",
                 CFOLIO = documento.Folio, CFECHA = documento.Fecha.Date, CIDCLIENTEPROVEEDOR = cliente.CIDCLIENTEPROVEEDOR, CRAZONSOCIAL = cliente.CRAZONSOCIAL,
                 CRFC = cliente.CRFC, CIDMONEDA = documento.Moneda?.Id ?? 1, CTIPOCAMBIO = (double)(documento.TipoCambio == 0 ? 1 : documento.TipoCambio),
-                COBSERVACIONES = documento.Observaciones, CFORMAPAGO = documento.FormaPago.ToString().TrimStart('_'), CMETODOPAG = documento.MetodoPago.ToString(),
+                COBSERVACIONES = documento.Observaciones, CREFERENCIA = documento.Referencia, CFORMAPAGO = documento.FormaPago.ToString().TrimStart('_'), CMETODOPAG = documento.MetodoPago.ToString(),
                 CTOTAL = (double)documento.Total, CPENDIENTE = (double)documento.Total,
             };
             ComercialSdkSesion.Asignar(fila, documento.DatosExtra);

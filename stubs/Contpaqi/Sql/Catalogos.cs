@@ -19,6 +19,7 @@ namespace IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa
         public int CIDMONEDA { get; set; }
         public double CTIPOCAMBIO { get; set; }
         public string COBSERVACIONES { get; set; }
+        public string CREFERENCIA { get; set; }
         public double CNETO { get; set; }
         public double CIMPUESTO1 { get; set; }
         public double CIMPUESTO2 { get; set; }

@@ -46,7 +46,7 @@ public static class DemoData
             new ConceptoDocumentoDto { CIDCONCEPTODOCUMENTO = 1, CCODIGOCONCEPTO = "REM", CNOMBRECONCEPTO = "Remision", CIDDOCUMENTODE = 3 },
             new ConceptoDocumentoDto { CIDCONCEPTODOCUMENTO = 2, CCODIGOCONCEPTO = "FAC", CNOMBRECONCEPTO = "Factura", CIDDOCUMENTODE = 4 },
             new ConceptoDocumentoDto { CIDCONCEPTODOCUMENTO = 3, CCODIGOCONCEPTO = "NV", CNOMBRECONCEPTO = "Nota de venta", CIDDOCUMENTODE = 5 },
-            new ConceptoDocumentoDto { CIDCONCEPTODOCUMENTO = 4, CCODIGOCONCEPTO = "PAGO", CNOMBRECONCEPTO = "Pago de cliente", CIDDOCUMENTODE = 9 });
+            new ConceptoDocumentoDto { CIDCONCEPTODOCUMENTO = 10, CCODIGOCONCEPTO = "PAGO", CNOMBRECONCEPTO = "Pago de cliente", CIDDOCUMENTODE = 9 });
         context.admUnidadesMedidaPeso.AddRange(
             new UnidadMedidaDto { CIDUNIDAD = 1, CNOMBREUNIDAD = "Pieza", CABREVIATURA = "PZA" },
             new UnidadMedidaDto { CIDUNIDAD = 2, CNOMBREUNIDAD = "Kilogramo", CABREVIATURA = "KG" });
