@@ -7,62 +7,14 @@ using iVenta.Shared.Error;
 using iVenta.CONTPAQi.SDK.Sesion;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Authorization;
-using Microsoft.AspNetCore.DataProtection;
-using Microsoft.AspNetCore.Authorization;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.DependencyInjection.Extensions;
 using Xunit;
 
 namespace iVenta.Tests;
 
 /// <summary>The login screen, the session and the shell, rendered as the program's layout renders them.</summary>
-public sealed class SesionTests : IDisposable
+public sealed class SesionTests : Pantallas
 {
-    private readonly string carpeta = BaseDemo.NuevaCarpeta();
-    private readonly IDataProtectionProvider proteccion = new EphemeralDataProtectionProvider();
-    private readonly List<BunitContext> circuitos = new();
-
-    /// <summary>A browser session: the program's services and the layout around a page body.</summary>
-    private (BunitContext Circuito, IRenderedComponent<CascadingAuthenticationState> Pantalla) Abrir(string guardado = null, Usuario usuario = null, RenderFragment cuerpo = null)
-    {
-        BunitContext.DefaultWaitTimeout = TimeSpan.FromSeconds(10);
-        var circuito = new BunitContext();
-        circuitos.Add(circuito);
-        circuito.JSInterop.Mode = JSRuntimeMode.Loose;
-        circuito.JSInterop.Setup<string>("sessionStorage.getItem", _ => true).SetResult(guardado);
-        circuito.Services.RemoveAll<IAuthorizationService>();
-        BaseDemo.Configurar(circuito.Services, carpeta);
-        circuito.Services.AddSingleton(proteccion);
-        circuito.Services.GetRequiredService<AuthenticationStateProvider>().GetAuthenticationStateAsync().Wait();
-        if (usuario != null)
-            circuito.Services.GetRequiredService<SessionAuthenticationStateProvider>().UpdateAuthenticationState(usuario).Wait();
-        var pantalla = circuito.Render<CascadingAuthenticationState>(p => p.AddChildContent<MainLayout>(l =>
-            l.Add(x => x.Body, cuerpo ?? (b => b.AddMarkupContent(0, "<p id=\"cuerpo\">Pantalla</p>")))));
-        return (circuito, pantalla);
-    }
-
-    private static void Entrar(IRenderedComponent<CascadingAuthenticationState> pantalla, string usuario, string contrasena)
-    {
-        pantalla.WaitForAssertion(() => pantalla.FindAll("button").First(b => b.TextContent.Trim() == usuario).Click());
-        pantalla.Find("#txtTecladoVirtual").Input(contrasena);
-        pantalla.Find("#txtTecladoVirtual").KeyPress(new Microsoft.AspNetCore.Components.Web.KeyboardEventArgs { Code = "Enter", Key = "Enter" });
-    }
-
-    private static void ElegirEmpresaYAceptar(BunitContext circuito, IRenderedComponent<CascadingAuthenticationState> pantalla)
-    {
-        Assert.True(SpinWait.SpinUntil(() => circuito.JSInterop.Invocations["AbrirModal"].Any(i => (string)i.Arguments[0] == "divModalEmpresas"), 5000));
-        pantalla.Find("#cmbEmpresa").Change("0");
-        pantalla.WaitForAssertion(() => Assert.DoesNotContain("d-none", pantalla.Find("#divModalEmpresas .modal-footer button").ClassName));
-        pantalla.Find("#divModalEmpresas .modal-footer button").Click();
-    }
-
-    public void Dispose()
-    {
-        circuitos.ForEach(c => c.Dispose());
-        Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
-        if (Directory.Exists(carpeta)) Directory.Delete(carpeta, true);
-    }
-
     [Fact]
     public void EntrarConUsuarioContrasenaYEmpresaMuestraElProgramaYCerrarSesionLoQuita()
     {

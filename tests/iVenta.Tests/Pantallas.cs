@@ -1,0 +1,77 @@
+using Bunit;
+using iVenta.Models;
+using iVenta.Services;
+using iVenta.Shared;
+using IdeaSys.Contpaqi.Comercial.Sql.Contexts;
+using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.AspNetCore.DataProtection;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
+using Xunit;
+
+namespace iVenta.Tests;
+
+/// <summary>Browser sessions over one folder of demo databases: the program's services and its layout around a page.</summary>
+public abstract class Pantallas : IDisposable
+{
+    private readonly string carpeta = BaseDemo.NuevaCarpeta();
+    private readonly IDataProtectionProvider proteccion = new EphemeralDataProtectionProvider();
+    private readonly List<BunitContext> circuitos = new();
+
+    /// <summary>A browser session: the program's services and the layout around a page body.</summary>
+    protected (BunitContext Circuito, IRenderedComponent<CascadingAuthenticationState> Pantalla) Abrir(string guardado = null, Usuario usuario = null, RenderFragment cuerpo = null)
+    {
+        BunitContext.DefaultWaitTimeout = TimeSpan.FromSeconds(10);
+        var circuito = new BunitContext();
+        circuitos.Add(circuito);
+        circuito.JSInterop.Mode = JSRuntimeMode.Loose;
+        circuito.JSInterop.Setup<string>("sessionStorage.getItem", _ => true).SetResult(guardado);
+        circuito.Services.RemoveAll<IAuthorizationService>();
+        BaseDemo.Configurar(circuito.Services, carpeta);
+        circuito.Services.AddSingleton(proteccion);
+        circuito.Services.GetRequiredService<AuthenticationStateProvider>().GetAuthenticationStateAsync().Wait();
+        if (usuario != null)
+            circuito.Services.GetRequiredService<SessionAuthenticationStateProvider>().UpdateAuthenticationState(usuario).Wait();
+        var pantalla = circuito.Render<CascadingAuthenticationState>(p => p.AddChildContent<MainLayout>(l =>
+            l.Add(x => x.Body, cuerpo ?? (b => b.AddMarkupContent(0, "<p id=\"cuerpo\">Pantalla</p>")))));
+        return (circuito, pantalla);
+    }
+
+    /// <summary>A session of the cashier (CAJERO / 1234) in the demo company, showing the given page.</summary>
+    protected (BunitContext Circuito, IRenderedComponent<CascadingAuthenticationState> Pantalla) AbrirComoCajero<TPagina>() where TPagina : IComponent
+    {
+        var (circuito, pantalla) = Abrir(cuerpo: b => { b.OpenComponent<TPagina>(0); b.CloseComponent(); });
+        Entrar(pantalla, "CAJERO", "1234");
+        ElegirEmpresaYAceptar(circuito, pantalla);
+        pantalla.WaitForAssertion(() => Assert.True(circuito.Services.GetRequiredService<iVenta.CONTPAQi.SDK.Sesion.SesionService>().IsSdkInicializado));
+        return (circuito, pantalla);
+    }
+
+    /// <summary>A fresh view of the demo company's database.</summary>
+    protected static ContpaqiComercialEmpresaDbContext Empresa(BunitContext circuito) =>
+        new(circuito.Services.GetRequiredService<DatabaseConnectionService>(), BaseDemo.Empresa);
+
+    protected static void Entrar(IRenderedComponent<CascadingAuthenticationState> pantalla, string usuario, string contrasena)
+    {
+        pantalla.WaitForAssertion(() => pantalla.FindAll("button").First(b => b.TextContent.Trim() == usuario).Click());
+        pantalla.Find("#txtTecladoVirtual").Input(contrasena);
+        pantalla.Find("#txtTecladoVirtual").KeyPress(new Microsoft.AspNetCore.Components.Web.KeyboardEventArgs { Code = "Enter", Key = "Enter" });
+    }
+
+    protected static void ElegirEmpresaYAceptar(BunitContext circuito, IRenderedComponent<CascadingAuthenticationState> pantalla)
+    {
+        Assert.True(SpinWait.SpinUntil(() => circuito.JSInterop.Invocations["AbrirModal"].Any(i => (string)i.Arguments[0] == "divModalEmpresas"), 5000));
+        pantalla.Find("#cmbEmpresa").Change("0");
+        pantalla.WaitForAssertion(() => Assert.DoesNotContain("d-none", pantalla.Find("#divModalEmpresas .modal-footer button").ClassName));
+        pantalla.Find("#divModalEmpresas .modal-footer button").Click();
+    }
+
+    public void Dispose()
+    {
+        circuitos.ForEach(c => c.Dispose());
+        Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+        if (Directory.Exists(carpeta)) Directory.Delete(carpeta, true);
+    }
+}

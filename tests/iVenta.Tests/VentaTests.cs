@@ -1,0 +1,63 @@
+using AngleSharp.Dom;
+using Bunit;
+using Microsoft.AspNetCore.Components.Authorization;
+using Microsoft.AspNetCore.Components.Web;
+using Microsoft.EntityFrameworkCore;
+using Xunit;
+
+namespace iVenta.Tests;
+
+/// <summary>The sale screen, as the cashier reaches it after logging in.</summary>
+public sealed class VentaTests : Pantallas
+{
+    private static readonly KeyboardEventArgs Enter = new() { Code = "Enter", Key = "Enter" };
+
+    /// <summary>Logs the cashier in on the sale screen and opens the shift with a deposit of 500.</summary>
+    private (BunitContext Circuito, IRenderedComponent<CascadingAuthenticationState> Pantalla) AbrirTurno()
+    {
+        var (circuito, pantalla) = AbrirComoCajero<iVenta.Pages.Index>();
+        pantalla.WaitForElement("#divModalRetiros input.form-control").Change("500");
+        pantalla.FindAll("#divModalRetiros .modal-footer button").Single(b => b.TextContent == "Aceptar depósito").Click();
+        pantalla.WaitForAssertion(() => Assert.Single(Empresa(circuito).idsSkims));
+        return (circuito, pantalla);
+    }
+
+    private static void Agregar(IRenderedComponent<CascadingAuthenticationState> pantalla, string codigo)
+    {
+        var lineas = pantalla.FindAll(".gvDetalleVenta tbody tr").Count;
+        pantalla.Find("#MainPanel .input-group input").Input(codigo);
+        pantalla.Find("#MainPanel .input-group input").KeyPress(Enter);
+        pantalla.WaitForAssertion(() => Assert.Equal(lineas + 1, pantalla.FindAll(".gvDetalleVenta tbody tr").Count));
+    }
+
+    private static IElement Boton(IRenderedComponent<CascadingAuthenticationState> pantalla, string selector, string texto) =>
+        pantalla.FindAll(selector).Single(b => b.TextContent.Trim() == texto);
+
+    [Fact]
+    public void UnaVentaAlClienteElegidoConDescuentoGlobalSePagaYLimpiaLaPantalla()
+    {
+        var (circuito, pantalla) = AbrirTurno();
+
+        pantalla.Find("#cmbClientes").Change("1");
+        Agregar(pantalla, "P001*2");
+        Agregar(pantalla, "P002");
+        Assert.All(pantalla.FindAll("#cmbCajas, #cmbClientes, #cmbAlmacenes"), s => Assert.True(s.HasAttribute("disabled")));
+
+        pantalla.Find(".gvDetalleVenta tbody tr").Click();
+        pantalla.Find("#txtAplicarPorcDescGlobal").Change("10");
+        Boton(pantalla, "#divAplicarDescGlobalModal button", "Aceptar").Click();
+        pantalla.WaitForAssertion(() => Assert.Contains("$63.69", pantalla.Find(".panel-footer").TextContent));
+
+        pantalla.Find("input[FormaPago=Efectivo]").Input("200");
+        Boton(pantalla, "#offcanvasPagar button", "Aplicar pago").Click();
+
+        pantalla.WaitForAssertion(() => Assert.Empty(pantalla.FindAll(".gvDetalleVenta tbody tr")));
+        Assert.All(pantalla.FindAll("#cmbCajas, #cmbClientes, #cmbAlmacenes"), s => Assert.False(s.HasAttribute("disabled")));
+        using var empresa = Empresa(circuito);
+        var documento = empresa.admDocumentos.Single();
+        Assert.Equal((2, 63.69), (documento.CIDCLIENTEPROVEEDOR, documento.CTOTAL));
+        Assert.All(empresa.admMovimientos, m => Assert.Equal((10.0, Math.Round(m.CPRECIO * m.CUNIDADES * 0.1, 2)), (m.CPORCENTAJEDESCUENTO2, m.CDESCUENTO2)));
+        Assert.Equal(17.1, empresa.admMovimientos.First().CPRECIO);
+        Assert.Equal("PAGADO", empresa.IdsVentas.Single().Estatus);
+    }
+}
