@@ -1676,9 +1676,9 @@ namespace iVenta.Pages
             builder.AddAttribute(1151, "Rows", "4");
             builder.AddAttribute(1152, "TextMode", "MultiLine");
             builder.AddAttribute(1153, "TabIndex", "12");
-            // tipoCambio is shared by this modal, the withdrawal/deposit rate modal and the
-            // update-rate modal. A value typed in one shows up in the other two. Only the Aceptar
-            // button decides what is done with it; here it goes to AgregarTipoCambio.
+            // tipoCambio is shared by this modal and the update-rate modal. A value typed in one
+            // shows up in the other. Only the Aceptar button decides what is done with it; here it
+            // goes to AgregarTipoCambio.
             builder.AddAttribute(1154, "value", BindConverter.FormatValue(tipoCambio));
             builder.AddAttribute(1155, "onchange", EventCallback.Factory.CreateBinder(this, value => tipoCambio = value, tipoCambio));
             builder.SetUpdatesAttributeName("value");
@@ -1743,10 +1743,10 @@ namespace iVenta.Pages
             builder.AddAttribute(1198, "Rows", "4");
             builder.AddAttribute(1199, "TextMode", "MultiLine");
             builder.AddAttribute(1200, "TabIndex", "12");
-            // This is the same tipoCambio field as in the sale rate modal. The button below sends
-            // it to AgregarTipoCambioSkim instead.
-            builder.AddAttribute(1201, "value", BindConverter.FormatValue(tipoCambio));
-            builder.AddAttribute(1202, "onchange", EventCallback.Factory.CreateBinder(this, value => tipoCambio = value, tipoCambio));
+            // The drop's own rate, tipoCambioSkim. The button below sends it to
+            // AgregarTipoCambioSkim.
+            builder.AddAttribute(1201, "value", BindConverter.FormatValue(tipoCambioSkim));
+            builder.AddAttribute(1202, "onchange", EventCallback.Factory.CreateBinder(this, value => tipoCambioSkim = value, tipoCambioSkim));
             builder.SetUpdatesAttributeName("value");
             builder.CloseElement();
             builder.CloseElement();
@@ -1809,9 +1809,9 @@ namespace iVenta.Pages
             builder.AddAttribute(1245, "Rows", "4");
             builder.AddAttribute(1246, "TextMode", "MultiLine");
             builder.AddAttribute(1247, "TabIndex", "12");
-            // The third binding of tipoCambio. This modal's button passes it to
-            // ActualizarTipoCambio, so whatever was left in the field from either of the other two
-            // modals shows here first.
+            // The second binding of tipoCambio. This modal's button passes it to
+            // ActualizarTipoCambio, so whatever was left in the field from the sale rate modal
+            // shows here first.
             builder.AddAttribute(1248, "value", BindConverter.FormatValue(tipoCambio));
             builder.AddAttribute(1249, "onchange", EventCallback.Factory.CreateBinder(this, value => tipoCambio = value, tipoCambio));
             builder.SetUpdatesAttributeName("value");

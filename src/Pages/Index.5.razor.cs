@@ -217,7 +217,7 @@ namespace iVenta.Pages
                         IdTipoSkim = tipo,
                         IdUsuarioAlta = int.Parse(Usuario.Id),
                         Importe = decimal.Parse(importeCaja),
-                        ValorTipoCambio = decimal.Parse(tipoCambio),
+                        ValorTipoCambio = decimal.Parse(tipoCambioSkim),
                         FechaHoraCambio = DateTime.Now,
                         IdTurno = idAperturaTurno
                     };
@@ -237,7 +237,7 @@ namespace iVenta.Pages
                         IdTipoSkim = tipo,
                         IdUsuarioAlta = int.Parse(Usuario.Id),
                         Importe = decimal.Parse(importeCaja),
-                        ValorTipoCambio = decimal.Parse(tipoCambio),
+                        ValorTipoCambio = decimal.Parse(tipoCambioSkim),
                         FechaHoraCambio = DateTime.Now,
                         IdTurno = turnoAbierto.IdTurno
                     };
@@ -405,6 +405,9 @@ namespace iVenta.Pages
                         tipoCambioSkim = tc.CIMPORTE.ToString();
 
                 }
+                // Pesos are counted at a rate of 1.
+                else
+                    tipoCambioSkim = "1";
 
             }
             catch (Exception Ex)
@@ -445,7 +448,7 @@ namespace iVenta.Pages
                 {
                     CFECHA = DateTime.Now.Date,
                     CIDMONEDA = monedaSkim.CIDMONEDA,
-                    CIMPORTE = Convert.ToDouble(tipoCambio)
+                    CIMPORTE = Convert.ToDouble(tipoCambioSkim)
                 };
                 tiposCambioService.AgregarTipoCambio(tc);
             }

@@ -1,9 +1,15 @@
 // Global functions that the program calls from .NET or from inline handlers.
 
-// Opens and closes a Bootstrap modal by its id.
+// Opens and closes a Bootstrap modal by its id. Bootstrap ignores show() on a modal that is still closing (shown
+// without its show class), so that one is shown again once it has closed.
 function AbrirModal(id) {
     const modal = document.getElementById(id);
-    if (modal) bootstrap.Modal.getOrCreateInstance(modal).show();
+    if (!modal) return;
+    const instancia = bootstrap.Modal.getOrCreateInstance(modal);
+    if (modal.style.display === 'block' && !modal.classList.contains('show'))
+        modal.addEventListener('hidden.bs.modal', () => instancia.show(), { once: true });
+    else
+        instancia.show();
 }
 
 function CerrarModal(id) {
