@@ -60,4 +60,46 @@ public sealed class VentaTests : Pantallas
         Assert.Equal(17.1, empresa.admMovimientos.First().CPRECIO);
         Assert.Equal("PAGADO", empresa.IdsVentas.Single().Estatus);
     }
+
+    /// <summary>Fills the drop dialog of the sale screen: type (0 withdrawal, 1 deposit), currency (0 pesos, 1 dollars) and amount.</summary>
+    private static void Skim(IRenderedComponent<CascadingAuthenticationState> pantalla, int tipo, string moneda, string importe)
+    {
+        pantalla.FindAll("#divModalRetiros input[type=radio]")[tipo].Change(true);
+        pantalla.FindAll("#divModalRetiros select").Last().Change(moneda);
+        pantalla.Find("#divModalRetiros input.form-control").Change(importe);
+    }
+
+    [Fact]
+    public void CadaSkimGuardaSuPropioTipoDeCambio()
+    {
+        var (circuito, pantalla) = AbrirTurno();
+
+        Skim(pantalla, 1, "1", "20");
+        pantalla.Find("#divTiposDeCambioSkim input").Change("18");
+        Boton(pantalla, "#divTiposDeCambioSkim button", "Aceptar").Click();
+        Boton(pantalla, "#divModalRetiros .modal-footer button", "Aceptar depósito").Click();
+        Skim(pantalla, 0, "0", "50");
+        Boton(pantalla, "#divModalRetiros .modal-footer button", "Aceptar retiro").Click();
+        Skim(pantalla, 1, "1", "10");
+        Boton(pantalla, "#divModalRetiros .modal-footer button", "Aceptar depósito").Click();
+
+        using var empresa = Empresa(circuito);
+        pantalla.WaitForAssertion(() => Assert.Equal(4, Empresa(circuito).idsSkims.Count()));
+        Assert.Equal(new[] { (2, 500m, "MXN", 1m), (2, 20m, "USD", 18m), (1, 50m, "MXN", 1m), (2, 10m, "USD", 18m) },
+            empresa.idsSkims.OrderBy(s => s.IdSkim).AsEnumerable().Select(s => (s.IdTipoSkim, s.Importe, s.ClaveMoneda, s.ValorTipoCambio)));
+        Assert.Equal(18.0, empresa.admTiposCambio.Single(t => t.CFECHA == DateTime.Today).CIMPORTE);
+    }
+
+    [Fact]
+    public void UnRetiroMayorQueElEfectivoSeRechazaConSuAviso()
+    {
+        var (circuito, pantalla) = AbrirTurno();
+
+        Skim(pantalla, 0, "0", "5000");
+        Boton(pantalla, "#divModalRetiros .modal-footer button", "Aceptar retiro").Click();
+
+        pantalla.WaitForAssertion(() => Assert.Contains("La caja no cuenta con suficiente efectivo", pantalla.Find("#divModalRetiros").TextContent));
+        Assert.Equal(2, circuito.JSInterop.Invocations["AbrirModal"].Count(i => (string)i.Arguments[0] == "divModalRetiros"));
+        Assert.Single(Empresa(circuito).idsSkims);
+    }
 }
