@@ -10,6 +10,8 @@ using Microsoft.AspNetCore.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
 using Xunit;
+using AngleSharp.Dom;
+using Microsoft.AspNetCore.Components.Web;
 
 namespace iVenta.Tests;
 
@@ -66,6 +68,62 @@ public abstract class Pantallas : IDisposable
         pantalla.Find("#cmbEmpresa").Change("0");
         pantalla.WaitForAssertion(() => Assert.DoesNotContain("d-none", pantalla.Find("#divModalEmpresas .modal-footer button").ClassName));
         pantalla.Find("#divModalEmpresas .modal-footer button").Click();
+    }
+
+    /// <summary>Waits for what the page shows, and for the rest of the handler that drew it, as a person waits for the screen to settle.</summary>
+    protected static void Esperar(IRenderedComponent<CascadingAuthenticationState> pagina, Action comprobacion)
+    {
+        pagina.WaitForAssertion(comprobacion);
+        pagina.InvokeAsync(() => { }).Wait();
+    }
+
+    protected static readonly KeyboardEventArgs Enter = new() { Code = "Enter", Key = "Enter" };
+
+    /// <summary>Logs the cashier in on the sale screen and opens the shift with a deposit of 500.</summary>
+    protected (BunitContext Circuito, IRenderedComponent<CascadingAuthenticationState> Pantalla) AbrirTurno()
+    {
+        var (circuito, pantalla) = AbrirComoCajero<iVenta.Pages.Index>();
+        pantalla.WaitForElement("#divModalRetiros input.form-control").Change("500");
+        pantalla.FindAll("#divModalRetiros .modal-footer button").Single(b => b.TextContent == "Aceptar depósito").Click();
+        Esperar(pantalla, () => Assert.Single(Empresa(circuito).idsSkims));
+        return (circuito, pantalla);
+    }
+
+    protected static void Agregar(IRenderedComponent<CascadingAuthenticationState> pantalla, string codigo)
+    {
+        var lineas = pantalla.FindAll(".gvDetalleVenta tbody tr").Count;
+        pantalla.Find("#MainPanel .input-group input").Input(codigo);
+        pantalla.Find("#MainPanel .input-group input").KeyPress(Enter);
+        Esperar(pantalla, () => Assert.Equal(lineas + 1, pantalla.FindAll(".gvDetalleVenta tbody tr").Count));
+    }
+
+    protected static IElement Boton(IRenderedComponent<CascadingAuthenticationState> pantalla, string selector, string texto) =>
+        pantalla.FindAll(selector).Single(b => b.TextContent.Trim() == texto);
+
+    /// <summary>Fills the drop dialog of the sale screen: type (0 withdrawal, 1 deposit), currency (0 pesos, 1 dollars) and amount.</summary>
+    protected static void Skim(IRenderedComponent<CascadingAuthenticationState> pantalla, int tipo, string moneda, string importe)
+    {
+        pantalla.FindAll("#divModalRetiros input[type=radio]")[tipo].Change(true);
+        pantalla.FindAll("#divModalRetiros select").Last().Change(moneda);
+        pantalla.Find("#divModalRetiros input.form-control").Change(importe);
+    }
+
+    /// <summary>Shows another page in the same browser session, inside the program's layout.</summary>
+    protected static IRenderedComponent<CascadingAuthenticationState> Mostrar<TPagina>(BunitContext circuito) where TPagina : IComponent
+    {
+        var pagina = circuito.Render<CascadingAuthenticationState>(p => p.AddChildContent<MainLayout>(l =>
+            l.Add(x => x.Body, b => { b.OpenComponent<TPagina>(0); b.CloseComponent(); })));
+        Esperar(pagina, () => { });
+        return pagina;
+    }
+
+    /// <summary>Sells one P001 on the sale screen and pays it in cash.</summary>
+    protected static void VenderYPagar(IRenderedComponent<CascadingAuthenticationState> pantalla, BunitContext circuito)
+    {
+        Agregar(pantalla, "P001");
+        pantalla.Find("input[FormaPago=Efectivo]").Input("200");
+        Boton(pantalla, "#offcanvasPagar button", "Aplicar pago").Click();
+        Esperar(pantalla, () => Assert.Contains(Empresa(circuito).IdsVentas, v => v.Estatus == "PAGADO"));
     }
 
     public void Dispose()

@@ -10,29 +10,6 @@ namespace iVenta.Tests;
 /// <summary>The sale screen, as the cashier reaches it after logging in.</summary>
 public sealed class VentaTests : Pantallas
 {
-    private static readonly KeyboardEventArgs Enter = new() { Code = "Enter", Key = "Enter" };
-
-    /// <summary>Logs the cashier in on the sale screen and opens the shift with a deposit of 500.</summary>
-    private (BunitContext Circuito, IRenderedComponent<CascadingAuthenticationState> Pantalla) AbrirTurno()
-    {
-        var (circuito, pantalla) = AbrirComoCajero<iVenta.Pages.Index>();
-        pantalla.WaitForElement("#divModalRetiros input.form-control").Change("500");
-        pantalla.FindAll("#divModalRetiros .modal-footer button").Single(b => b.TextContent == "Aceptar depósito").Click();
-        pantalla.WaitForAssertion(() => Assert.Single(Empresa(circuito).idsSkims));
-        return (circuito, pantalla);
-    }
-
-    private static void Agregar(IRenderedComponent<CascadingAuthenticationState> pantalla, string codigo)
-    {
-        var lineas = pantalla.FindAll(".gvDetalleVenta tbody tr").Count;
-        pantalla.Find("#MainPanel .input-group input").Input(codigo);
-        pantalla.Find("#MainPanel .input-group input").KeyPress(Enter);
-        pantalla.WaitForAssertion(() => Assert.Equal(lineas + 1, pantalla.FindAll(".gvDetalleVenta tbody tr").Count));
-    }
-
-    private static IElement Boton(IRenderedComponent<CascadingAuthenticationState> pantalla, string selector, string texto) =>
-        pantalla.FindAll(selector).Single(b => b.TextContent.Trim() == texto);
-
     [Fact]
     public void UnaVentaAlClienteElegidoConDescuentoGlobalSePagaYLimpiaLaPantalla()
     {
@@ -59,14 +36,6 @@ public sealed class VentaTests : Pantallas
         Assert.All(empresa.admMovimientos, m => Assert.Equal((10.0, Math.Round(m.CPRECIO * m.CUNIDADES * 0.1, 2)), (m.CPORCENTAJEDESCUENTO2, m.CDESCUENTO2)));
         Assert.Equal(17.1, empresa.admMovimientos.First().CPRECIO);
         Assert.Equal("PAGADO", empresa.IdsVentas.Single().Estatus);
-    }
-
-    /// <summary>Fills the drop dialog of the sale screen: type (0 withdrawal, 1 deposit), currency (0 pesos, 1 dollars) and amount.</summary>
-    private static void Skim(IRenderedComponent<CascadingAuthenticationState> pantalla, int tipo, string moneda, string importe)
-    {
-        pantalla.FindAll("#divModalRetiros input[type=radio]")[tipo].Change(true);
-        pantalla.FindAll("#divModalRetiros select").Last().Change(moneda);
-        pantalla.Find("#divModalRetiros input.form-control").Change(importe);
     }
 
     [Fact]
