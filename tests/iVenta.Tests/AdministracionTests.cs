@@ -46,6 +46,36 @@ public sealed class AdministracionTests : Pantallas
     }
 
     [Fact]
+    public void ElCorteConvierteLosSkimsEnDolaresYCuentaAparteLasVentasCanceladas()
+    {
+        var (circuito, venta) = AbrirTurno();
+        Skim(venta, 1, "1", "10");
+        venta.Find("#divTiposDeCambioSkim input").Change("18");
+        Boton(venta, "#divTiposDeCambioSkim button", "Aceptar").Click();
+        Boton(venta, "#divModalRetiros .modal-footer button", "Aceptar depósito").Click();
+        Esperar(venta, () => Assert.Equal(2, Empresa(circuito).idsSkims.Count()));
+        VenderYPagar(venta, circuito);
+        VenderYPagar(venta, circuito, "P002");
+        var historial = Mostrar<HistorialVentas>(circuito);
+        historial.Find("main tbody button.btn-danger").Click();
+        Boton(historial, "#divConfirmarCancelar button", "Aceptar").Click();
+        Esperar(historial, () => Assert.Contains(Empresa(circuito).IdsVentas, v => v.Estatus == "CANCELADA"));
+        var cancelada = Empresa(circuito).IdsVentas.Single(v => v.Estatus == "CANCELADA").ImporteTotal;
+        var pagada = Empresa(circuito).IdsVentas.Single(v => v.Estatus == "PAGADO").ImporteTotal;
+
+        var pagina = Mostrar<CortesDeCaja>(circuito);
+        Boton(pagina, "main button", "Generar corte").Click();
+        pagina.Find("#divModalGenerarTicket select").Change("0");
+        pagina.Find("#divModalGenerarTicket input.form-control-sm").Change("0");
+        Boton(pagina, "#divModalGenerarTicket button", "Generar").Click();
+
+        Esperar(pagina, () => Assert.Single(Empresa(circuito).idsCortesDeCaja));
+        var corte = Empresa(circuito).idsCortesDeCaja.Single();
+        Assert.NotEqual(cancelada, pagada);
+        Assert.Equal((2, 1, cancelada, (double)(500 + 180 + pagada)), (corte.CantidadVentas, corte.CantidadVentasCanceladas, corte.ImporteTotalCancelado, corte.EfectivoFinal));
+    }
+
+    [Fact]
     public void LosReportesListanLosSkimsDelTipoElegidoYElTurnoDeLaCajaDelUsuario()
     {
         var (circuito, venta) = AbrirTurno();
@@ -83,7 +113,7 @@ public sealed class AdministracionTests : Pantallas
     }
 
     [Fact]
-    public void UnaCajaSeAgregaYSeModificaComoLaMuestraElFormularioYSinNombreNoSeGuarda()
+    public void UnaCajaSeAgregaSeModificaComoLaMuestraElFormularioYSeDaDeBajaYSinNombreNoSeGuarda()
     {
         var (circuito, _) = AbrirTurno();
         var pagina = Mostrar<Cajas>(circuito);
@@ -112,6 +142,12 @@ public sealed class AdministracionTests : Pantallas
         var caja = Empresa(circuito).idsCajas.Single(c => c.IdCaja == 2);
         Assert.Equal((2, 1, 2000.0), (caja.IdUsuario, caja.IdClienteDefault, caja.ImporteMaximoEfectivo));
 
+        selects()[0].Change("1");
+        Esperar(pagina, () => Assert.Equal("Caja tres", pagina.Find("main input[type=text]").GetAttribute("value")));
+        Boton(pagina, "main button", "Baja").Click();
+        Esperar(pagina, () => Assert.Equal(2, Empresa(circuito).idsCajas.Single(c => c.IdCaja == 2).IdUsuarioBaja));
+        Assert.DoesNotContain("Caja tres", selects()[0].TextContent);
+
         Boton(pagina, "main button", "Nuevo").Click();
         Validar(circuito, false);
         Boton(pagina, "main button", "Agregar").Click();
@@ -120,7 +156,7 @@ public sealed class AdministracionTests : Pantallas
     }
 
     [Fact]
-    public void UnConceptoDeSkimSeAgregaYSeDaDeBajaPeroLosDelSistemaNo()
+    public void UnConceptoDeSkimSeAgregaSeRenombraYSeDaDeBajaPeroLosDelSistemaNo()
     {
         var (circuito, _) = AbrirTurno();
         var pagina = Mostrar<ConceptosSkim>(circuito);
@@ -131,9 +167,15 @@ public sealed class AdministracionTests : Pantallas
         Esperar(pagina, () => Assert.Contains(Empresa(circuito).idsConceptosSkims, c => c.ConceptoSkim == "Pago a proveedor" && c.IdTipoSkim == 1));
 
         pagina.FindAll("main tbody tr").Single(f => f.TextContent.Contains("Pago a proveedor")).Click();
+        Esperar(pagina, () => Assert.DoesNotContain("d-none", Boton(pagina, "main button", "Modificar").ClassName));
+        pagina.Find("#contenedor input.obligatorio").Change("Pago de flete");
+        Boton(pagina, "main button", "Modificar").Click();
+        Esperar(pagina, () => Assert.Contains(Empresa(circuito).idsConceptosSkims, c => c.ConceptoSkim == "Pago de flete"));
+
+        pagina.FindAll("main tbody tr").Single(f => f.TextContent.Contains("Pago de flete")).Click();
         Esperar(pagina, () => Assert.DoesNotContain("d-none", Boton(pagina, "main button", "Baja").ClassName));
         Boton(pagina, "main button", "Baja").Click();
-        Esperar(pagina, () => Assert.True(Empresa(circuito).idsConceptosSkims.Single(c => c.ConceptoSkim == "Pago a proveedor").Baja));
+        Esperar(pagina, () => Assert.True(Empresa(circuito).idsConceptosSkims.Single(c => c.ConceptoSkim == "Pago de flete").Baja));
 
         pagina.FindAll("main tbody tr")[0].Click();
         Esperar(pagina, () => Assert.DoesNotContain("d-none", Boton(pagina, "main button", "Modificar").ClassName));

@@ -117,13 +117,15 @@ public abstract class Pantallas : IDisposable
         return pagina;
     }
 
-    /// <summary>Sells one P001 on the sale screen and pays it in cash.</summary>
-    protected static void VenderYPagar(IRenderedComponent<CascadingAuthenticationState> pantalla, BunitContext circuito)
+    /// <summary>Sells one product (P001 unless another code is given) on the sale screen and pays it in cash.</summary>
+    protected static void VenderYPagar(IRenderedComponent<CascadingAuthenticationState> pantalla, BunitContext circuito, string codigo = "P001")
     {
-        Agregar(pantalla, "P001");
+        var pagadas = Empresa(circuito).IdsVentas.Count(v => v.Estatus == "PAGADO");
+        Agregar(pantalla, codigo);
         pantalla.Find("input[FormaPago=Efectivo]").Input("200");
         Boton(pantalla, "#offcanvasPagar button", "Aplicar pago").Click();
-        Esperar(pantalla, () => Assert.Contains(Empresa(circuito).IdsVentas, v => v.Estatus == "PAGADO"));
+        Esperar(pantalla, () => Assert.Equal(pagadas + 1, Empresa(circuito).IdsVentas.Count(v => v.Estatus == "PAGADO")));
+        Esperar(pantalla, () => Assert.Empty(pantalla.FindAll(".gvDetalleVenta tbody tr")));
     }
 
     public void Dispose()
