@@ -17,6 +17,23 @@ public sealed class AdministracionTests : Pantallas
         Esperar(venta, () => Assert.Equal(skims + 1, Empresa(circuito).idsSkims.Count()));
     }
 
+    /// <summary>Generates the closing of the register's open shift on /CorteCaja, with the cash delivered.</summary>
+    private static void GenerarCorte(BunitContext circuito, string entregado)
+    {
+        var pagina = Mostrar<CortesDeCaja>(circuito);
+        Boton(pagina, "main button", "Generar corte").Click();
+        pagina.Find("#divModalGenerarTicket select").Change("0");
+        pagina.Find("#divModalGenerarTicket input.form-control-sm").Change(entregado);
+        Boton(pagina, "#divModalGenerarTicket button", "Generar").Click();
+        Esperar(pagina, () => Assert.Single(Empresa(circuito).idsCortesDeCaja));
+    }
+
+    private static void CancelarLaPrimeraVenta(IRenderedComponent<CascadingAuthenticationState> historial)
+    {
+        historial.Find("main tbody button.btn-danger").Click();
+        Boton(historial, "#divConfirmarCancelar button", "Aceptar").Click();
+    }
+
     private static void Validar(BunitContext circuito, bool respuesta) =>
         circuito.JSInterop.Setup<bool>("Validar", "contenedor").SetResult(respuesta);
 
@@ -31,13 +48,7 @@ public sealed class AdministracionTests : Pantallas
         Retirar(venta, circuito, "50");
         var total = Empresa(circuito).IdsVentas.Single().ImporteTotal;
 
-        var pagina = Mostrar<CortesDeCaja>(circuito);
-        Boton(pagina, "main button", "Generar corte").Click();
-        pagina.Find("#divModalGenerarTicket select").Change("0");
-        pagina.Find("#divModalGenerarTicket input.form-control-sm").Change("400");
-        Boton(pagina, "#divModalGenerarTicket button", "Generar").Click();
-
-        Esperar(pagina, () => Assert.Single(Empresa(circuito).idsCortesDeCaja));
+        GenerarCorte(circuito, "400");
         using var empresa = Empresa(circuito);
         var corte = empresa.idsCortesDeCaja.Single();
         Assert.Equal((1, total, 400.0, (double)(500 - 50 + total)), (corte.CantidadVentas, corte.ImporteTotalVentas, corte.EfectivoEntregado, corte.EfectivoFinal));
@@ -49,27 +60,17 @@ public sealed class AdministracionTests : Pantallas
     public void ElCorteConvierteLosSkimsEnDolaresYCuentaAparteLasVentasCanceladas()
     {
         var (circuito, venta) = AbrirTurno();
-        Skim(venta, 1, "1", "10");
-        venta.Find("#divTiposDeCambioSkim input").Change("18");
-        Boton(venta, "#divTiposDeCambioSkim button", "Aceptar").Click();
-        Boton(venta, "#divModalRetiros .modal-footer button", "Aceptar depósito").Click();
+        DepositarConTipoDeCambio(venta, "10", "18");
         Esperar(venta, () => Assert.Equal(2, Empresa(circuito).idsSkims.Count()));
         VenderYPagar(venta, circuito);
         VenderYPagar(venta, circuito, "P002");
         var historial = Mostrar<HistorialVentas>(circuito);
-        historial.Find("main tbody button.btn-danger").Click();
-        Boton(historial, "#divConfirmarCancelar button", "Aceptar").Click();
+        CancelarLaPrimeraVenta(historial);
         Esperar(historial, () => Assert.Contains(Empresa(circuito).IdsVentas, v => v.Estatus == "CANCELADA"));
         var cancelada = Empresa(circuito).IdsVentas.Single(v => v.Estatus == "CANCELADA").ImporteTotal;
         var pagada = Empresa(circuito).IdsVentas.Single(v => v.Estatus == "PAGADO").ImporteTotal;
 
-        var pagina = Mostrar<CortesDeCaja>(circuito);
-        Boton(pagina, "main button", "Generar corte").Click();
-        pagina.Find("#divModalGenerarTicket select").Change("0");
-        pagina.Find("#divModalGenerarTicket input.form-control-sm").Change("0");
-        Boton(pagina, "#divModalGenerarTicket button", "Generar").Click();
-
-        Esperar(pagina, () => Assert.Single(Empresa(circuito).idsCortesDeCaja));
+        GenerarCorte(circuito, "0");
         var corte = Empresa(circuito).idsCortesDeCaja.Single();
         Assert.NotEqual(cancelada, pagada);
         Assert.Equal((2, 1, cancelada, (double)(500 + 180 + pagada)), (corte.CantidadVentas, corte.CantidadVentasCanceladas, corte.ImporteTotalCancelado, corte.EfectivoFinal));
@@ -102,8 +103,7 @@ public sealed class AdministracionTests : Pantallas
         VenderYPagar(venta, circuito);
 
         var pagina = Mostrar<HistorialVentas>(circuito);
-        pagina.Find("main tbody button.btn-danger").Click();
-        Boton(pagina, "#divConfirmarCancelar button", "Aceptar").Click();
+        CancelarLaPrimeraVenta(pagina);
         Esperar(pagina, () => Assert.Equal("CANCELADA", Empresa(circuito).IdsVentas.Single().Estatus));
         Assert.Equal(1, Empresa(circuito).admDocumentos.Single().CCANCELADO);
 

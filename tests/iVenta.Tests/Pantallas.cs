@@ -108,6 +108,15 @@ public abstract class Pantallas : IDisposable
         pantalla.Find("#divModalRetiros input.form-control").Change(importe);
     }
 
+    /// <summary>A dollar deposit when today has no dollar rate: the rate is entered in the dialog that asks for it.</summary>
+    protected static void DepositarConTipoDeCambio(IRenderedComponent<CascadingAuthenticationState> pantalla, string importe, string tipoCambio)
+    {
+        Skim(pantalla, 1, "1", importe);
+        pantalla.Find("#divTiposDeCambioSkim input").Change(tipoCambio);
+        Boton(pantalla, "#divTiposDeCambioSkim button", "Aceptar").Click();
+        Boton(pantalla, "#divModalRetiros .modal-footer button", "Aceptar depósito").Click();
+    }
+
     /// <summary>Shows another page in the same browser session, inside the program's layout.</summary>
     protected static IRenderedComponent<CascadingAuthenticationState> Mostrar<TPagina>(BunitContext circuito) where TPagina : IComponent
     {

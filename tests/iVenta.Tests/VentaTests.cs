@@ -43,10 +43,7 @@ public sealed class VentaTests : Pantallas
     {
         var (circuito, pantalla) = AbrirTurno();
 
-        Skim(pantalla, 1, "1", "20");
-        pantalla.Find("#divTiposDeCambioSkim input").Change("18");
-        Boton(pantalla, "#divTiposDeCambioSkim button", "Aceptar").Click();
-        Boton(pantalla, "#divModalRetiros .modal-footer button", "Aceptar depósito").Click();
+        DepositarConTipoDeCambio(pantalla, "20", "18");
         Skim(pantalla, 0, "0", "50");
         Boton(pantalla, "#divModalRetiros .modal-footer button", "Aceptar retiro").Click();
         Skim(pantalla, 1, "1", "10");
