@@ -108,6 +108,7 @@ public sealed class AdministracionTests : Pantallas
         Assert.Equal(1, Empresa(circuito).admDocumentos.Single().CCANCELADO);
 
         Boton(pagina, "main button", "Consultar").Click();
+        Esperar(pagina, () => Assert.Equal("1", pagina.FindAll("main tbody td")[6].TextContent.Trim()));
         pagina.Find("main tbody button.btn-danger").Click();
         Assert.Single(circuito.JSInterop.Invocations["AbrirModal"], i => (string)i.Arguments[0] == "divConfirmarCancelar");
     }

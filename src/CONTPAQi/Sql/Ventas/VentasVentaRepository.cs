@@ -94,6 +94,7 @@ public sealed class VentasVentaRepository<T> : ContpaqiComercialSqlRepositoryBas
                 Serie = ad.CSERIEDOCUMENTO,
                 SubTotal = iv.SubTotal,
                 ClaveMoneda = iv.ClaveMoneda,
+                ValorTipoCambio = Convert.ToDecimal(ad.CTIPOCAMBIO),
                 Concepto = iv.Concepto
             }
         ).Where(iv => iv.FechaHoraImpresion.Date >= fechaDel.Date && iv.FechaHoraImpresion.Date <= fechaAl.Date).ToList();
