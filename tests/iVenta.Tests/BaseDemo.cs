@@ -1,6 +1,10 @@
 using IdeaSys.Contpaqi.Comercial.Sql.Contexts;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+// The ticket printing goes through libgdiplus and pango, which crash the test host when two tests print at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace iVenta.Tests;
 

@@ -141,6 +141,7 @@ public abstract class Pantallas : IDisposable
     {
         circuitos.ForEach(c => c.Dispose());
         Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
-        if (Directory.Exists(carpeta)) Directory.Delete(carpeta, true);
+        // A handler still finishing may write one more file while the folder goes; the scratch folder may then stay.
+        try { if (Directory.Exists(carpeta)) Directory.Delete(carpeta, true); } catch (IOException) { }
     }
 }
