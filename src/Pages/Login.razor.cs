@@ -10,6 +10,8 @@ using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.Logging;
 using Microsoft.JSInterop;
 using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading.Tasks;
 using iVenta.CONTPAQi.SDK.Sesion;
 using IdeaSys.Contpaqi.Comercial.Sql.Models.Empresa;
@@ -91,6 +93,7 @@ namespace iVenta.Pages
             builder.AddMarkupContent(33, "<span class=\"fw-normal fs-4 d-none d-md-block\" style=\"letter-spacing: 1px;\">Ingresa a tu cuenta</span>\r\n");
 
             builder.OpenElement(34, "form");
+            builder.AddEventPreventDefaultAttribute(35, "onsubmit", true);
 
             builder.OpenElement(36, "div");
             builder.AddAttribute(37, "class", "form-floating mb-3 mt-lg-4");
@@ -163,7 +166,7 @@ namespace iVenta.Pages
             if (firstRender)
             {
                 await UserInput.FocusAsync();
-                var module = await js.InvokeAsync<IJSObjectReference>("import", "./js/NutanixLoadingScreen.js");
+                await using var module = await js.InvokeAsync<IJSObjectReference>("import", "./js/NutanixLoadingScreen.js");
                 StateHasChanged();
             }
             await base.OnAfterRenderAsync(firstRender);
@@ -177,7 +180,7 @@ namespace iVenta.Pages
             List<AgenteDto> AgentesSDKDto = agenteSDKRepositoryDto.TraerTodo();
             var userAccount = userAccountService.BuscarPorClave(Usuario.UserName);
             var userAccountDto = userAccountServiceDto.BuscarPorClave(Usuario.UserName);
-            if (userAccount is null || userAccount.PASSWORD != Usuario.Password)
+            if (userAccount is null || !CryptographicOperations.FixedTimeEquals(Encoding.UTF8.GetBytes(userAccount.PASSWORD ?? ""), Encoding.UTF8.GetBytes(Usuario.Password ?? "")))
             {
                 await UserInput.FocusAsync();
                 await Main.Toast.ShowToast("Error", "Credenciales Inválidas", iVenta.Models.EToastType.danger, true, 3000);

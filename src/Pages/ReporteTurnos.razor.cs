@@ -187,6 +187,7 @@ namespace iVenta.Pages
         void UsuarioSelectedIndexChanged(CAC10000Dto c)
         {
             CajasUsuario = cajasDTO.ObtenerCajasUsuario(c.IDUSUARIO);
+            cajaActual = CajasUsuario.FirstOrDefault() ?? new idsCajas();
         }
     }
 }

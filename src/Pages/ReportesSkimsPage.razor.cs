@@ -233,13 +233,12 @@ namespace iVenta.Pages
 
 
         /// <summary>
-        /// Runs after every render. When a render went out with the loading panel shown, the flag
-        /// is cleared and one more render hides it. That follow-up render sees the flag false, so
-        /// it does not loop.
+        /// Runs after every render. When the first render went out with the loading panel shown,
+        /// the flag is cleared and one more render hides it. Consultar clears its own panel.
         /// </summary>
         protected override Task OnAfterRenderAsync(bool firstRender)
         {
-            if (visibleLoadingPanel)
+            if (firstRender && visibleLoadingPanel)
             {
                 visibleLoadingPanel = false;
                 StateHasChanged();
@@ -250,19 +249,20 @@ namespace iVenta.Pages
         {
             visibleLoadingPanel = true;
             // The await returns control to the renderer, so a render with the panel flag set
-            // happens before the synchronous ObtenerSkims call. That render also triggers
-            // OnAfterRenderAsync, which clears the flag.
+            // happens before the synchronous ObtenerSkims call; the flag is cleared once it returns.
             await Task.Delay(500);
             // The grid receives a new list reference here, so its Data parameter changes and the
             // grid re-renders with the new rows once the handler completes. The chosen salesperson
             // is not a filter; only the till, drop type and date range are.
             skims = skimsDTO.ObtenerSkims(fechaDel, fechaAl, cajaActual.IdCaja, tipoSkimSeleccionado.IdTipoSkim);
+            visibleLoadingPanel = false;
         }
 
         private void UsuarioSelectedIndexChanged(CAC10000Dto c)
         {
-            // This only replaces the till list. cajaActual keeps whatever was selected before.
+            // The till list is replaced and its first till selected; a user without tills leaves a blank till.
             CajasUsuario = cajasDTO.ObtenerCajasUsuario(c.IDUSUARIO);
+            cajaActual = CajasUsuario.FirstOrDefault() ?? new idsCajas();
         }
     }
 }

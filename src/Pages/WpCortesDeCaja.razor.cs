@@ -80,7 +80,7 @@ namespace iVenta.Pages
         string mensaje = "";
         /// <summary>
         /// When true, the generate modal hides its input fields and shows Reimprimir in place of
-        /// Generar. ImpresionDirecta sets it back to false.
+        /// Generar. CargarGenerarCorte and ImpresionDirecta set it back to false.
         /// </summary>
         bool reimpresion = false;
         /// <summary>
@@ -609,6 +609,7 @@ namespace iVenta.Pages
         void CargarGenerarCorte()
         {
             mensaje = "";
+            reimpresion = false;
             if (cajaActual != null)
                 AbrirModal("divModalGenerarTicket");
             else
@@ -679,7 +680,7 @@ namespace iVenta.Pages
                     // The shift is closed with the new closing id. PrintPage later finds the shift
                     // by that closing id, so printing must come after this call.
                     turnosService.CerrarTurno(idTurno, id, Int32.Parse(Usuario.Id));
-                    ImpresionDirecta(id, cajaCorteVenta.IdCaja);
+                    await ImpresionDirecta(id, cajaCorteVenta.IdCaja);
                 }
             }
             catch (Exception EX)
@@ -739,28 +740,35 @@ namespace iVenta.Pages
         /// Reloads the sales for the focused closing before printing, so the ticket does not use
         /// sales left over from an earlier action.
         /// </summary>
-        void ConfirmarReimprimir()
+        async Task ConfirmarReimprimir()
         {
             ventasCorteCaja = ventasDTO.obtenerVentasParaImpresionCorteCaja(((idsCortesDeCaja)gridCortesCaja.GetFocusedDataItem()).IdCorteCaja);
-            ImpresionDirecta((((idsCortesDeCaja)gridCortesCaja.GetFocusedDataItem()).IdCorteCaja), (((idsCortesDeCaja)gridCortesCaja.GetFocusedDataItem()).IdCaja));
+            await ImpresionDirecta((((idsCortesDeCaja)gridCortesCaja.GetFocusedDataItem()).IdCorteCaja), (((idsCortesDeCaja)gridCortesCaja.GetFocusedDataItem()).IdCaja));
         }
         /// <summary>
-        /// Printing runs on a thread-pool task, so this method returns before the ticket is
-        /// printed. The printer comes from configuracionGeneral.Impresora.
+        /// Printing runs on a thread-pool task, which this method awaits; a failure is shown as a
+        /// toast. The printer comes from configuracionGeneral.Impresora.
         /// </summary>
-        void ImpresionDirecta(int idCorteCaja, int idCaja)
+        async Task ImpresionDirecta(int idCorteCaja, int idCaja)
         {
             visibleLoadingPanel = true;
-            _ = Task.Run(() =>
+            reimpresion = false;
+            try
             {
-                reimpresion = false;
-                var document = new PrintDocument();
-                document.PrinterSettings.PrinterName = configuracionGeneral.Impresora;
-                // PrintPage runs once per page, and it always sets HasMorePages to false, so each
-                // ticket is a single page.
-                document.PrintPage += new PrintPageEventHandler((sender, e) => PrintPage(sender, e, configuracionGeneral.TamanoPapel, idCorteCaja, idCaja));
-                document.Print();
-            });
+                await Task.Run(() =>
+                {
+                    using var document = new PrintDocument();
+                    document.PrinterSettings.PrinterName = configuracionGeneral.Impresora;
+                    // PrintPage runs once per page, and it always sets HasMorePages to false, so each
+                    // ticket is a single page.
+                    document.PrintPage += new PrintPageEventHandler((sender, e) => PrintPage(sender, e, configuracionGeneral.TamanoPapel, idCorteCaja, idCaja));
+                    document.Print();
+                });
+            }
+            catch (Exception EX)
+            {
+                await Toast.ShowToast("Mensaje", EX.Message, EToastType.danger, true, 3000);
+            }
         }
         /// <summary>
         /// Draws the whole ticket by reading the stored closing again, along with its shift's
@@ -777,8 +785,8 @@ namespace iVenta.Pages
             // Character width used for centering and column layout: 48 for the "80mm" paper size,
             // 32 for any other value.
             int caracteresMax = configuracionGeneral.TamanoPapel == "80mm" ? 48 : 32;
-            var printFont = new Font(configuracionGeneral.Fuente, configuracionGeneral.TamanoFuente);
-            var printFontBold = new Font(configuracionGeneral.Fuente, configuracionGeneral.TamanoFuente, FontStyle.Bold);
+            using var printFont = new Font(configuracionGeneral.Fuente, configuracionGeneral.TamanoFuente);
+            using var printFontBold = new Font(configuracionGeneral.Fuente, configuracionGeneral.TamanoFuente, FontStyle.Bold);
             var parametrosEmpresa = parametrosDTO.ObtenerParametrosEmpresa();
             // The header lines use these as base-currency totals, converted by exchange rate and
             // rounded the same way as in GenerarCorte.
@@ -862,9 +870,9 @@ namespace iVenta.Pages
                 }
                 if (ventasCorteCaja.Any(vcc => vcc.ClaveMoneda == m.CCLAVESAT))
                 {
-                    // Sale amounts here are in that currency's own units. They are not multiplied
-                    // by ValorTipoCambio.
-                    ImprimirLinea($"{m.CCLAVESAT}: ${(-retirosTotales + depositosTotales + ventasCorteCaja.Where(vcc => vcc.Estatus == "PAGADO" && vcc.ClaveMoneda == m.CCLAVESAT).Sum(vcc => vcc.ImporteTotal))}", false);
+                    // Sale and skim amounts here are in that currency's own units. They are not
+                    // multiplied by ValorTipoCambio.
+                    ImprimirLinea($"{m.CCLAVESAT}: ${(-skims.Where(sk => sk.IdTipoSkim == 1 && sk.ClaveMoneda == m.CCLAVESAT).Sum(s => s.Importe) + skims.Where(sk => sk.IdTipoSkim == 2 && sk.ClaveMoneda == m.CCLAVESAT).Sum(s => s.Importe) + ventasCorteCaja.Where(vcc => vcc.Estatus == "PAGADO" && vcc.ClaveMoneda == m.CCLAVESAT).Sum(vcc => vcc.ImporteTotal))}", false);
                 }
                 if (primeraVez)
                     ImprimirLinea($"---------------------DEPOSITOS---------------------", false);
@@ -873,7 +881,7 @@ namespace iVenta.Pages
                 if (skims.Any(sk => sk.ClaveMoneda == m.CCLAVESAT))
                 {
                     // From here on, depositosTotales and retirosTotales hold the per-currency
-                    // sums. The later iterations read these values instead of the header totals.
+                    // sums.
                     depositosTotales = Convert.ToDecimal(skims.Where(sk => sk.IdTipoSkim == 2 && sk.ClaveMoneda == m.CCLAVESAT).Sum(s => s.Importe));
                     ImprimirLinea($"{m.CCLAVESAT}: ${depositosTotales.ToString()}", false);
                     if (primeraVez)

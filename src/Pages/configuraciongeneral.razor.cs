@@ -231,7 +231,7 @@ namespace iVenta.Pages
                 // edited.
                 configuracionGeneral = configuracionGDTO.ObtenerConfiguracionGeneral(int.Parse(Usuario.Id));
                 CargarDatosConfig();
-                await Toast.ShowToast("Mensaje", "Configuracion modificada con éxito", EToastType.danger, true, 3000);
+                await Toast.ShowToast("Mensaje", "Configuracion modificada con éxito", EToastType.success, true, 3000);
             }
             catch (Exception EX)
             {

@@ -40,6 +40,7 @@ namespace iVenta.Shared
             await InvokeAsync(() =>
             {
                 toasts.Add(newToast);
+                StateHasChanged();
             });
 
             // Switching from showing to show after a short delay lets the fade-in play.

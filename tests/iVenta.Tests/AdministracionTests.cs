@@ -2,6 +2,8 @@ using Bunit;
 using iVenta.Pages;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using IdeaSys.Contpaqi.Comercial.Sql.Contexts;
 using Xunit;
 
 namespace iVenta.Tests;
@@ -18,7 +20,7 @@ public sealed class AdministracionTests : Pantallas
     }
 
     /// <summary>Generates the closing of the register's open shift on /CorteCaja, with the cash delivered.</summary>
-    private static void GenerarCorte(BunitContext circuito, string entregado)
+    private static IRenderedComponent<CascadingAuthenticationState> GenerarCorte(BunitContext circuito, string entregado)
     {
         var pagina = Mostrar<CortesDeCaja>(circuito);
         Boton(pagina, "main button", "Generar corte").Click();
@@ -26,6 +28,7 @@ public sealed class AdministracionTests : Pantallas
         pagina.Find("#divModalGenerarTicket input.form-control-sm").Change(entregado);
         Boton(pagina, "#divModalGenerarTicket button", "Generar").Click();
         Esperar(pagina, () => Assert.Single(Empresa(circuito).idsCortesDeCaja));
+        return pagina;
     }
 
     private static void CancelarLaPrimeraVenta(IRenderedComponent<CascadingAuthenticationState> historial)
@@ -54,6 +57,27 @@ public sealed class AdministracionTests : Pantallas
         Assert.Equal((1, total, 400.0, (double)(500 - 50 + total)), (corte.CantidadVentas, corte.ImporteTotalVentas, corte.EfectivoEntregado, corte.EfectivoFinal));
         var turno = empresa.idsTurnos.Single();
         Assert.Equal((corte.IdCorteCaja, true), (turno.IdCorteCaja, turno.FechaHoraCierreCaja.HasValue));
+
+        var pagina = Mostrar<CortesDeCaja>(circuito);
+        pagina.Find("main tbody tr").Click();
+        Boton(pagina, "main button", "Reimprimir").Click();
+        Esperar(pagina, () => Assert.Empty(pagina.FindAll("#divModalGenerarTicket input.obligatorio")));
+        Boton(pagina, "main button", "Generar corte").Click();
+        Esperar(pagina, () => Assert.Equal(2, pagina.FindAll("#divModalGenerarTicket input.obligatorio").Count));
+    }
+
+    [Fact]
+    public void UnCorteQueNoSePuedeImprimirLoAvisa()
+    {
+        var (circuito, _) = AbrirTurno();
+        using (var general = new ContpaqiComercialGeneralDbContext(circuito.Services.GetRequiredService<DatabaseConnectionService>()))
+        {
+            general.CAC10000.Remove(general.CAC10000.Single(u => u.CLAVE == "CAJERO"));
+            general.SaveChanges();
+        }
+
+        var pagina = GenerarCorte(circuito, "0");
+        pagina.WaitForAssertion(() => Assert.Contains("bg-danger", pagina.Find(".toast").ClassName));
     }
 
     [Fact]
@@ -91,7 +115,6 @@ public sealed class AdministracionTests : Pantallas
 
         var turnos = Mostrar<ReporteTurnos>(circuito);
         turnos.FindAll("main select")[1].Change("1");
-        turnos.FindAll("main select")[0].Change("0");
         Boton(turnos, "main button", "Consultar").Click();
         turnos.WaitForAssertion(() => Assert.Collection(Filas(turnos), f => Assert.StartsWith("cajaIVentaCAJERO", f)));
     }

@@ -92,7 +92,7 @@ namespace iVenta.Shared.Error
             {
                 // The module is imported only after the first render, when the grid elements are
                 // already in the DOM.
-                IJSObjectReference jsModule = await this.JSRuntime.InvokeAsync<IJSObjectReference>("import", $"./js/NotFoundCrucigrama.js");
+                await using IJSObjectReference jsModule = await this.JSRuntime.InvokeAsync<IJSObjectReference>("import", $"./js/NotFoundCrucigrama.js");
             }
             await base.OnAfterRenderAsync(firstRender);
         }
