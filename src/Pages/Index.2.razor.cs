@@ -1359,7 +1359,7 @@ namespace iVenta.Pages
             builder.AddAttribute(925, "class", "btn btn-primary");
             builder.AddAttribute(926, "data-role", "AceptarModal");
             builder.AddAttribute(927, "data-bs-dismiss", "modal");
-            builder.AddAttribute(928, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => aceptarDescuentoGlobal()));
+            builder.AddAttribute(928, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => abrirConcepto(conceptoVenta)));
             builder.AddContent(929, "Aceptar");
             builder.CloseElement();
             builder.AddMarkupContent(930, "\r\n                ");

@@ -167,7 +167,7 @@ public partial class Index : IVentaComponentBase , IAsyncDisposable {
                 .Add(ModCode.Shift, Code.T,
                     () => {
                         // Updating the exchange rate applies only to a currency other than 1.
-                        if (!(monedaVenta.CIDMONEDA == 1)) AbrirModal("divActualizarTipoCambio");
+                        if (monedaVenta != null && !(monedaVenta.CIDMONEDA == 1)) AbrirModal("divActualizarTipoCambio");
                     }, "", Exclude.InputText | Exclude.InputNonText | Exclude.TextArea)
                 .Add(Code.Delete, () => {
                     // A negative focused index means no row is selected, so there is nothing to
@@ -234,8 +234,8 @@ public partial class Index : IVentaComponentBase , IAsyncDisposable {
     private async Task BuscarProducto(KeyboardEventArgs ke) {
         if (ke.Code == "Enter" || ke.Code == "NumpadEnter" || ke.Code == "Tab" ) {
 
-            // Tab repeats the last product added directly. The characteristics and layer branches
-            // of AgregarProducto return before ultimoProducto is set, so Tab never repeats those.
+            // Tab repeats the last product added. A product with characteristics or layers is
+            // recorded once its modal adds it, so Tab opens that modal again.
             if (ke.Code == "Tab") codigoProducto = ultimoProducto;
 
             visibleLoadingPanel = true;
@@ -329,14 +329,14 @@ public partial class Index : IVentaComponentBase , IAsyncDisposable {
         btnToggle = !btnToggle;
     }
 
-    private void aplicarPago(KeyboardEventArgs ke) {
+    private async Task aplicarPago(KeyboardEventArgs ke) {
 
         if (ke.Code == "Enter" || ke.Code =="NumpadEnter") {
-            aplicarPago();
+            await aplicarPago();
         }
     }
 
-    private void aplicarPago() {
+    private async Task aplicarPago() {
         try {
             visibleLoadingPanel = true;
             textoLoadingPanel = "Procesando...";
@@ -349,7 +349,7 @@ public partial class Index : IVentaComponentBase , IAsyncDisposable {
             // Cleared before LimpiarVenta so the reset state no longer points at the sale just
             // paid.
             ventaActual = -1;
-            LimpiarVenta();
+            await LimpiarVenta();
         }
         catch (Exception ex) {
             Toast.ShowToast("Mensaje", ex.Message, EToastType.danger, true, 3000);
@@ -407,9 +407,9 @@ public partial class Index : IVentaComponentBase , IAsyncDisposable {
         if (e.Value!=null && e.Value.ToString() == string.Empty) {
             CantidadCapas = 0;
         }else CantidadCapas = Convert.ToDouble(e.Value);
-        // An entry is added only when its id is absent and the quantity is positive. It is removed
-        // when the quantity drops to zero or below.
-        if(CantidadCapas > 0 && !capasAAgregar.ContainsKey(idCapa)) capasAAgregar.Add(idCapa, CantidadCapas);
+        // An entry is set to the quantity when it is positive, a new one or a changed one. It is
+        // removed when the quantity drops to zero or below.
+        if(CantidadCapas > 0) capasAAgregar[idCapa] = CantidadCapas;
         else if (CantidadCapas <= 0 && capasAAgregar.ContainsKey(idCapa)) capasAAgregar.Remove(idCapa);
     }
 
@@ -420,7 +420,7 @@ public partial class Index : IVentaComponentBase , IAsyncDisposable {
         }else CantidadCaracteristicas = Convert.ToDouble(e.Value);
         // The key is "<id>,<description>". AceptarCaracteristicas splits it on commas: element 0
         // gives the id back and element 1 is passed as the description.
-        if(CantidadCaracteristicas > 0 && !caracteristicasAAgregar.ContainsKey(idCaracteristica + "," + car)) caracteristicasAAgregar.Add(idCaracteristica + "," + car, CantidadCaracteristicas);
+        if(CantidadCaracteristicas > 0) caracteristicasAAgregar[idCaracteristica + "," + car] = CantidadCaracteristicas;
         else if (CantidadCaracteristicas <= 0 && caracteristicasAAgregar.ContainsKey(idCaracteristica + "," + car)) caracteristicasAAgregar.Remove(idCaracteristica + "," + car);
     }
 

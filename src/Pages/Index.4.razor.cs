@@ -430,7 +430,7 @@ namespace iVenta.Pages
                         movimientosSDKService.CrearMovimientoCapas(idMov, capasProductos, cantidad);
 
 
-                    ultimoProducto = codigoProducto;
+                    ultimoProducto = p.Codigo;
 
             }
             catch (Exception ex)
@@ -515,7 +515,7 @@ namespace iVenta.Pages
                     movimientosSDKService.CrearMovimientoCaracteristicas(idMov, idMov, caracteristicasProductos, cantidad);
 
 
-                ultimoProducto = codigoProducto;
+                ultimoProducto = p.Codigo;
 
             }
             catch (Exception ex)
@@ -605,7 +605,7 @@ namespace iVenta.Pages
                         DocumentoDto doc = documentosDTO.BuscarPorId(idDocumento);
 
                         //GENERAMOS EL SALDO DEL DOCUMENTO ACTUAL
-                        documentosSDKService.SaldarDocumento(doc, pago, conceptoVenta.CCODIGOCONCEPTO, documento.Codigo, DateTime.Now.Date, double.Parse(cantidadPago), monedaVenta.CIDMONEDA);
+                        documentosSDKService.SaldarDocumento(doc, pago, conceptoVenta.CCODIGOCONCEPTO, documento.Codigo, DateTime.Now.Date, (double)docu.Total, monedaVenta.CIDMONEDA);
                     }
                 }
             }

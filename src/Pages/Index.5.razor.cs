@@ -398,7 +398,6 @@ namespace iVenta.Pages
                 if (m.CIDMONEDA != 1)
                 {
                     var tc = tiposCambioDTO.obtenerTipoCambioHoy(m.CIDMONEDA);
-                    claveMoneda = m.CCLAVESAT;
                     if (tc is null || tc.CIDMONEDA <= 0)
                         AbrirModal("divTiposDeCambioSkim");
                     else
@@ -510,7 +509,7 @@ namespace iVenta.Pages
         private void ImpresionDirecta()
         {
             visibleLoadingPanel = true;
-            PrintDocument pd = new PrintDocument();
+            using PrintDocument pd = new PrintDocument();
             pd.PrinterSettings.PrinterName = configuracionGeneral.Impresora;
             pd.PrintPage += (sender, e) => PrintPage(sender, e);
             // This prints synchronously to the configured printer. The handler never sets
@@ -521,7 +520,7 @@ namespace iVenta.Pages
         private void ImpresionDirecta(int idSkim)
         {
             visibleLoadingPanel = true;
-            PrintDocument pd = new PrintDocument();
+            using PrintDocument pd = new PrintDocument();
             pd.PrinterSettings.PrinterName = configuracionGeneral.Impresora;
             // idSkim is captured so the page handler prints that movement.
             pd.PrintPage += (sender, e) => PrintPageSkim(sender, e,idSkim);
@@ -530,8 +529,8 @@ namespace iVenta.Pages
 
         private void PrintPage(object sender, PrintPageEventArgs pe)
         {
-            System.Drawing.Font printFont = new System.Drawing.Font(configuracionGeneral.Fuente, configuracionGeneral.TamanoFuente);
-            System.Drawing.Font printFontBold = new Font(configuracionGeneral.Fuente , configuracionGeneral.TamanoFuente, System.Drawing.FontStyle.Bold);
+            using System.Drawing.Font printFont = new System.Drawing.Font(configuracionGeneral.Fuente, configuracionGeneral.TamanoFuente);
+            using System.Drawing.Font printFontBold = new Font(configuracionGeneral.Fuente , configuracionGeneral.TamanoFuente, System.Drawing.FontStyle.Bold);
             // Serie, folio and currency key come from the stored sale. The lines and totals come
             // from the values currently on screen.
             var ventaImpresion = ventasDTO.obtenerVentaParaImpresion(ventaActual);
@@ -629,8 +628,8 @@ namespace iVenta.Pages
 
         private void PrintPageSkim(object sender, PrintPageEventArgs pe, int idSkim)
         {
-            System.Drawing.Font printFont = new System.Drawing.Font(configuracionGeneral.Fuente, configuracionGeneral.TamanoFuente);
-            System.Drawing.Font printFontBold = new System.Drawing.Font(configuracionGeneral.Fuente, configuracionGeneral.TamanoFuente, System.Drawing.FontStyle.Bold);
+            using System.Drawing.Font printFont = new System.Drawing.Font(configuracionGeneral.Fuente, configuracionGeneral.TamanoFuente);
+            using System.Drawing.Font printFontBold = new System.Drawing.Font(configuracionGeneral.Fuente, configuracionGeneral.TamanoFuente, System.Drawing.FontStyle.Bold);
             var skimActual = skimsDTO.ObtenerSkimParaImpresion(idSkim);
 
             int x = 10, y = 10;

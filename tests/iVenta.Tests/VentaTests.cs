@@ -22,6 +22,8 @@ public sealed class VentaTests : Pantallas
 
         pantalla.Find(".gvDetalleVenta tbody tr").Click();
         pantalla.Find("#txtAplicarPorcDescGlobal").Change("10");
+        Boton(pantalla, "#divModalConceptos button", "Aceptar").Click();
+        Esperar(pantalla, () => Assert.All(Empresa(circuito).admMovimientos, m => Assert.Equal(0.0, m.CPORCENTAJEDESCUENTO2)));
         Boton(pantalla, "#divAplicarDescGlobalModal button", "Aceptar").Click();
         pantalla.WaitForAssertion(() => Assert.Contains("$63.69", pantalla.Find(".panel-footer").TextContent));
 
@@ -39,11 +41,48 @@ public sealed class VentaTests : Pantallas
     }
 
     [Fact]
+    public void UnaFacturaConPromocionPagadaConTarjetaQuedaSaldada()
+    {
+        var (circuito, pantalla) = AbrirTurno();
+        pantalla.Find("#cmbConceptos").Change("1");
+        pantalla.FindAll("#divModalConceptos select")[1].Change("0");
+        Agregar(pantalla, "P001");
+        Assert.DoesNotContain("Promocion", pantalla.Find(".gvDetalleVenta").TextContent);
+        pantalla.Find("#MainPanel .input-group input").Input("P001*2");
+        pantalla.Find("#MainPanel .input-group input").KeyPress(Enter);
+        Esperar(pantalla, () => Assert.Contains("Promocion", pantalla.Find(".gvDetalleVenta").TextContent));
+        var total = Empresa(circuito).admDocumentos.Single().CTOTAL;
+
+        pantalla.Find("input[FormaPago=Tarjeta]").Input(total.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        Boton(pantalla, "#offcanvasPagar button", "Aplicar pago").Click();
+
+        Esperar(pantalla, () => Assert.Equal("PAGADO", Empresa(circuito).IdsVentas.Single().Estatus));
+        Assert.Equal(0.0, Empresa(circuito).admDocumentos.Single(d => d.CIDDOCUMENTO == Empresa(circuito).IdsVentas.Single().CIDDOCUMENTO).CPENDIENTE);
+    }
+
+    [Fact]
+    public void LaCantidadCorregidaDeUnLoteODeUnaCaracteristicaEsLaQueSeAgrega()
+    {
+        var (circuito, pantalla) = AbrirTurno();
+        foreach (var (codigo, modal) in new[] { ("P003", "Capas"), ("P005", "Caracteristicas") })
+        {
+            pantalla.Find("#MainPanel .input-group input").Input(codigo);
+            pantalla.Find("#MainPanel .input-group input").KeyPress(Enter);
+            pantalla.WaitForElement($"#modal{modal} tbody input.form-control").Change("2");
+            pantalla.Find($"#modal{modal} tbody input.form-control").Change("3");
+            pantalla.Find($"#btnAceptar{modal}").Click();
+        }
+
+        Esperar(pantalla, () => Assert.Equal(new[] { 3.0, 3.0 }, Empresa(circuito).admMovimientos.Select(m => m.CUNIDADES)));
+    }
+
+    [Fact]
     public void CadaSkimGuardaSuPropioTipoDeCambio()
     {
         var (circuito, pantalla) = AbrirTurno();
 
         DepositarConTipoDeCambio(pantalla, "20", "18");
+        Assert.Contains("MXN", string.Concat(pantalla.FindAll("label.RestaImportePago").Select(l => l.TextContent)));
         Skim(pantalla, 0, "0", "50");
         Boton(pantalla, "#divModalRetiros .modal-footer button", "Aceptar retiro").Click();
         Skim(pantalla, 1, "1", "10");

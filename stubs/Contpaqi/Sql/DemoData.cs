@@ -44,7 +44,7 @@ public static class DemoData
             new AlmacenDto { CIDALMACEN = 2, CCODIGOALMACEN = "999", CNOMBREALMACEN = "Almacen de consignacion" });
         context.admConceptos.AddRange(
             new ConceptoDocumentoDto { CIDCONCEPTODOCUMENTO = 1, CCODIGOCONCEPTO = "REM", CNOMBRECONCEPTO = "Remision", CIDDOCUMENTODE = 3 },
-            new ConceptoDocumentoDto { CIDCONCEPTODOCUMENTO = 2, CCODIGOCONCEPTO = "FAC", CNOMBRECONCEPTO = "Factura", CIDDOCUMENTODE = 4 },
+            new ConceptoDocumentoDto { CIDCONCEPTODOCUMENTO = 2, CCODIGOCONCEPTO = "FAC", CNOMBRECONCEPTO = "Factura", CIDDOCUMENTODE = 4, CIDFORMULAPORCDESCUENTO1 = 121 },
             new ConceptoDocumentoDto { CIDCONCEPTODOCUMENTO = 3, CCODIGOCONCEPTO = "NV", CNOMBRECONCEPTO = "Nota de venta", CIDDOCUMENTODE = 5 },
             new ConceptoDocumentoDto { CIDCONCEPTODOCUMENTO = 10, CCODIGOCONCEPTO = "PAGO", CNOMBRECONCEPTO = "Pago de cliente", CIDDOCUMENTODE = 9 });
         context.admUnidadesMedidaPeso.AddRange(
