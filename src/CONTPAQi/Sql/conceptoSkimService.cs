@@ -93,7 +93,9 @@ public class conceptoSkimService : IConceptosSkimService<idsConceptosSkim>
         }
         catch (Exception EX)
         {
-            catalogosTransaction.Database.RollbackTransaction();
+            // No transaction is begun and the scope's context is already disposed, so there is
+            // nothing to roll back; the original error goes to the caller.
+            throw;
         }
         return result;
     }
