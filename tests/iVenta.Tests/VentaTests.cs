@@ -61,7 +61,7 @@ public sealed class VentaTests : Pantallas
     }
 
     [Fact]
-    public void LaCantidadCorregidaDeUnLoteODeUnaCaracteristicaEsLaQueSeAgrega()
+    public void LasLineasGuardanLaCantidadCorregidaDeLotesYCaracteristicasSuDescuentoYSuNota()
     {
         var (circuito, pantalla) = AbrirTurno();
         foreach (var (codigo, modal) in new[] { ("P003", "Capas"), ("P005", "Caracteristicas") })
@@ -74,6 +74,13 @@ public sealed class VentaTests : Pantallas
         }
 
         Esperar(pantalla, () => Assert.Equal(new[] { 3.0, 3.0 }, Empresa(circuito).admMovimientos.Select(m => m.CUNIDADES)));
+
+        pantalla.Find(".gvDetalleVenta tbody tr").Click();
+        pantalla.Find("#divAplicarDescProductoModal input").Change("5");
+        Boton(pantalla, "#divAplicarDescProductoModal button", "Aceptar").Click();
+        pantalla.Find("#divObservacionesDetalleModal input").Change("Pilas alcalinas");
+        Boton(pantalla, "#divObservacionesDetalleModal button", "Aceptar").Click();
+        Esperar(pantalla, () => Assert.Equal((5.0, "Pilas alcalinas"), Empresa(circuito).admMovimientos.AsEnumerable().Select(m => (m.CPORCENTAJEDESCUENTO1, m.COBSERVAMOV)).First()));
     }
 
     [Fact]
