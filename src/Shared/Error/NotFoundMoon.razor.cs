@@ -83,7 +83,7 @@ namespace iVenta.Shared.Error
             {
                 // Runs only on the first render. Each call is awaited, so animate starts after
                 // drawVisor finishes. A failing import or call throws here.
-                IJSObjectReference jsModule = await this.JSRuntime.InvokeAsync<IJSObjectReference>("import", $"./js/NotFoundMoon.js");
+                await using IJSObjectReference jsModule = await this.JSRuntime.InvokeAsync<IJSObjectReference>("import", $"./js/NotFoundMoon.js");
                 await jsModule.InvokeVoidAsync("drawVisor");
                 await jsModule.InvokeVoidAsync("animate");
             }
