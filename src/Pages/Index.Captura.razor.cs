@@ -324,8 +324,8 @@ public partial class Index : IVentaComponentBase , IAsyncDisposable {
         // Flips between the two keyboard views. The code is cleared so text from the hidden input
         // is not carried over.
         tecladoActivo = btnToggle ? "btn-outline-secondary" : "btn-primary";
-        toggleTeclado = btnToggle ? "d-none" : "";
-        toggleTeclado2 = !btnToggle ? "d-none" : "";
+        visibleCodigoTeclado = btnToggle ? "d-none" : "";
+        visibleCodigoSinTeclado = !btnToggle ? "d-none" : "";
         btnToggle = !btnToggle;
     }
 

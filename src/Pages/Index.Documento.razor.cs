@@ -310,7 +310,7 @@ namespace iVenta.Pages
 
                     //si la moneda actual es diferente a la empresa, tendremos que convertir el precio
                     if (monedaVenta.CIDMONEDA != 1)
-                        precioProducto = Math.Round(precioProducto / decimal.Parse(tipoCambio), (int)decimalesEmpresa, MidpointRounding.AwayFromZero);
+                        precioProducto = Math.Round(precioProducto / decimal.Parse(tipoCambio), decimalesEmpresa, MidpointRounding.AwayFromZero);
 
                     Movimiento movimiento = new Movimiento()
                     {
@@ -347,8 +347,8 @@ namespace iVenta.Pages
             // CNETO and CPRECIO are both divided by the current rate with the same rounding, so
             // each call divides the stored values again: 100 at a rate of 20 becomes 5, and a
             // second call makes it 0.25.
-            parametrosUpdateMov.Add("CNETO",  (Math.Round(msdk.CNETO / double.Parse(tipoCambio), (int)decimalesEmpresa, MidpointRounding.AwayFromZero)).ToString());
-            parametrosUpdateMov.Add("CPRECIO", (Math.Round(msdk.CPRECIO / double.Parse(tipoCambio), (int)decimalesEmpresa, MidpointRounding.AwayFromZero)).ToString());
+            parametrosUpdateMov.Add("CNETO",  (Math.Round(msdk.CNETO / double.Parse(tipoCambio), decimalesEmpresa, MidpointRounding.AwayFromZero)).ToString());
+            parametrosUpdateMov.Add("CPRECIO", (Math.Round(msdk.CPRECIO / double.Parse(tipoCambio), decimalesEmpresa, MidpointRounding.AwayFromZero)).ToString());
             movimientosSDKService.Actualizar(idMovimiento, parametrosUpdateMov);
         }
 
@@ -399,7 +399,7 @@ namespace iVenta.Pages
                 
                 //si la moneda actual es diferente a la empresa, tendremos que convertir el precio
                 if (monedaVenta.CIDMONEDA != 1)
-                    precioProducto = Math.Round(precioProducto / decimal.Parse(tipoCambio), (int)decimalesEmpresa, MidpointRounding.AwayFromZero);
+                    precioProducto = Math.Round(precioProducto / decimal.Parse(tipoCambio), decimalesEmpresa, MidpointRounding.AwayFromZero);
 
                 Movimiento movimiento = new Movimiento()
                                         {
@@ -484,7 +484,7 @@ namespace iVenta.Pages
 
                 //si la moneda actual es diferente a la empresa, tendremos que convertir el precio
                 if (monedaVenta.CIDMONEDA != 1)
-                    precioProducto = Math.Round(precioProducto / decimal.Parse(tipoCambio), (int)decimalesEmpresa, MidpointRounding.AwayFromZero);
+                    precioProducto = Math.Round(precioProducto / decimal.Parse(tipoCambio), decimalesEmpresa, MidpointRounding.AwayFromZero);
 
                 Movimiento movimiento = new Movimiento()
                 {
@@ -705,7 +705,7 @@ namespace iVenta.Pages
             }
         }
 
-        private void UpdateText(KeyboardEventArgs e)
+        private void CapturarPagoEfectivo(KeyboardEventArgs e)
         {
             // Typing a cash amount clears the card amount, so only one payment form is captured at
             // a time. generaDocumento chooses the form by which amount is non-zero.
@@ -721,7 +721,7 @@ namespace iVenta.Pages
                 if (decimal.Parse(cambioVenta) < 0) cambioVenta = "0";
             }
         }
-        private void UpdateText2(KeyboardEventArgs e)
+        private void CapturarPagoTarjeta(KeyboardEventArgs e)
         {
             // Typing a card amount clears the cash amount and the change, since a card payment
             // gives no change.

@@ -197,9 +197,9 @@ namespace iVenta.Pages
 
         bool caracteristica3 = false;
 
-        string toggleTeclado2 = "d-none";
+        string visibleCodigoSinTeclado = "d-none";
 
-        string toggleTeclado = "";
+        string visibleCodigoTeclado = "";
 
         ClienteProveedorDto clienteVenta { get; set; } = new ClienteProveedorDto();
 
@@ -351,7 +351,7 @@ namespace iVenta.Pages
         /// ref so the caller sees the new y. With y at 100 and salto at 15, the next line starts at
         /// 115.
         /// </summary>
-        static void mw(string texto, bool bold, ref int x, ref int y, int salto, ref System.Drawing.Printing.PrintPageEventArgs pe, Font printFont, Font printFontBold)
+        static void EscribirLinea(string texto, bool bold, ref int x, ref int y, int salto, ref System.Drawing.Printing.PrintPageEventArgs pe, Font printFont, Font printFontBold)
         {
             // A null or empty text draws nothing but still advances, which prints a blank line.
             if (string.IsNullOrEmpty(texto))

@@ -543,23 +543,23 @@ namespace iVenta.Pages
             int anchoPapel = configuracionGeneral.TamanoPapel == "80mm" ? 48 : 32;
 
 
-            mw("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw(Centrar(ParametrosEmpresa.CNOMBREEMPRESA, anchoPapel), true, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            if (!string.IsNullOrEmpty(cajaActual.Encabezado)) mw(cajaActual.Encabezado, true, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw("Dirección:", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw("RFC: " + ParametrosEmpresa.CRFCEMPRESA, false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw("Fecha: " + DateTime.Now.ToString("G"), false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw("Cajero: " + Usuario.UserName, false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw(new string('-', anchoPapel), false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea(Centrar(ParametrosEmpresa.CNOMBREEMPRESA, anchoPapel), true, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            if (!string.IsNullOrEmpty(cajaActual.Encabezado)) EscribirLinea(cajaActual.Encabezado, true, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("Dirección:", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("RFC: " + ParametrosEmpresa.CRFCEMPRESA, false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("Fecha: " + DateTime.Now.ToString("G"), false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("Cajero: " + Usuario.UserName, false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea(new string('-', anchoPapel), false, ref x, ref y, salto, ref pe, printFont, printFontBold);
 
-            mw("Serie: " + ventaImpresion.Serie, false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw("Folio: " + ventaImpresion.Folio.ToString(), false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("Serie: " + ventaImpresion.Serie, false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("Folio: " + ventaImpresion.Folio.ToString(), false, ref x, ref y, salto, ref pe, printFont, printFontBold);
 
-            mw("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw(new string('-', anchoPapel), true, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea(new string('-', anchoPapel), true, ref x, ref y, salto, ref pe, printFont, printFontBold);
 
             // The columns split about 60/15/rest, truncated. On 80mm paper that is 28, 7 and 13
             // columns; on the narrow paper it is 19, 4 and 9. Padding with spaces only lines the
@@ -570,10 +570,10 @@ namespace iVenta.Pages
 
 
             string encabezado = "Producto".PadRight(anchoProducto) + "Cant".PadLeft(anchoCantidad) + "Precio".PadLeft(anchoPrecio);
-            mw(encabezado, true, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea(encabezado, true, ref x, ref y, salto, ref pe, printFont, printFontBold);
 
-            mw(new string('-', anchoPapel), true, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea(new string('-', anchoPapel), true, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
 
             foreach (var item in MovimientosVenta)
             {
@@ -590,26 +590,26 @@ namespace iVenta.Pages
                     item.Unidades.ToString().PadLeft(anchoCantidad) +
                     item.Precio.ToString("N2").PadLeft(anchoPrecio);
 
-                mw(linea, false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+                EscribirLinea(linea, false, ref x, ref y, salto, ref pe, printFont, printFontBold);
             }
 
            
-            mw(new string('-', anchoPapel), false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea(new string('-', anchoPapel), false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
 
 
             // The label is padded to leave 10 columns for the amount, which is 38 columns of label
             // on 80mm paper.
-            mw("SubTotal:".PadLeft(anchoPapel - 10) + subTotal + $" {ventaImpresion.ClaveMoneda}", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw("Total:".PadLeft(anchoPapel - 10) + totalVenta + $" {ventaImpresion.ClaveMoneda}", true, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("SubTotal:".PadLeft(anchoPapel - 10) + subTotal + $" {ventaImpresion.ClaveMoneda}", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("Total:".PadLeft(anchoPapel - 10) + totalVenta + $" {ventaImpresion.ClaveMoneda}", true, ref x, ref y, salto, ref pe, printFont, printFontBold);
 
-            mw("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw(new string('-', anchoPapel), false, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            if (!string.IsNullOrEmpty(cajaActual.PiePagina)) mw(cajaActual.PiePagina, true, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw(Centrar("Gracias por tu compra", anchoPapel), true, ref x, ref y, salto, ref pe, printFont, printFontBold);
-            mw(Centrar("No hay devoluciones.", anchoPapel), true, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea("", false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea(new string('-', anchoPapel), false, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            if (!string.IsNullOrEmpty(cajaActual.PiePagina)) EscribirLinea(cajaActual.PiePagina, true, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea(Centrar("Gracias por tu compra", anchoPapel), true, ref x, ref y, salto, ref pe, printFont, printFontBold);
+            EscribirLinea(Centrar("No hay devoluciones.", anchoPapel), true, ref x, ref y, salto, ref pe, printFont, printFontBold);
         }
 
         /// <summary>

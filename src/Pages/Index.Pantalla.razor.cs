@@ -423,7 +423,7 @@ namespace iVenta.Pages
             // obtenerTemaTeclado must be defined by the page's scripts, and no .NET code runs on
             // focus.
             builder.AddAttribute(296, "onfocus", "obtenerTemaTeclado();");
-            builder.AddAttribute(297, "class", "form-control ms-sm-2 virtualkeyboard " + toggleTeclado);
+            builder.AddAttribute(297, "class", "form-control ms-sm-2 virtualkeyboard " + visibleCodigoTeclado);
             // The enum names are written as text, so this attribute reads "all" and the placement
             // below reads "bottom". Renaming those enum members changes what the on-screen
             // keyboard receives.
@@ -446,11 +446,11 @@ namespace iVenta.Pages
             builder.AddMarkupContent(304, "\r\n                ");
             // A second code input bound to the same codigoProducto and the same BuscarProducto
             // handler. Only the first carries the virtualkeyboard class and the keyboard data
-            // attributes. Because both write one field, switching between them via toggleTeclado
-            // and toggleTeclado2 keeps the text already typed.
+            // attributes. Because both write one field, switching between them via visibleCodigoTeclado
+            // and visibleCodigoSinTeclado keeps the text already typed.
             builder.OpenElement(305, "input");
             builder.AddAttribute(306, "onkeypress", EventCallback.Factory.Create<KeyboardEventArgs>(this, BuscarProducto));
-            builder.AddAttribute(307, "class", "form-control ms-sm-2 " + toggleTeclado2);
+            builder.AddAttribute(307, "class", "form-control ms-sm-2 " + visibleCodigoSinTeclado);
             builder.AddAttribute(308, "value", BindConverter.FormatValue(codigoProducto));
             builder.AddAttribute(309, "oninput", EventCallback.Factory.CreateBinder(this, value => codigoProducto = value, codigoProducto));
             builder.SetUpdatesAttributeName("value");
@@ -539,9 +539,9 @@ namespace iVenta.Pages
             builder.AddMarkupContent(368, "<label class=\"text-left text-body\">Efectivo</label>\r\n                    ");
             builder.OpenElement(369, "input");
             builder.AddAttribute(370, "type", "number");
-            // keyup fires after the input event for the same key. UpdateText therefore sees
+            // keyup fires after the input event for the same key. CapturarPagoEfectivo therefore sees
             // cantidadPago with the character just typed already applied.
-            builder.AddAttribute(371, "onkeyup", EventCallback.Factory.Create<KeyboardEventArgs>(this, UpdateText));
+            builder.AddAttribute(371, "onkeyup", EventCallback.Factory.Create<KeyboardEventArgs>(this, CapturarPagoEfectivo));
             // keypress fires before the input event of the same key. aplicarPago(e) sees the
             // amount without the character just pressed. Only a key that adds no character, such
             // as Enter, reaches it with the finished amount.
@@ -568,8 +568,8 @@ namespace iVenta.Pages
             builder.OpenElement(383, "input");
             builder.AddAttribute(384, "type", "number");
             // As with the cash field, this keyup runs after the card amount has absorbed the key,
-            // but it goes to UpdateText2.
-            builder.AddAttribute(385, "onkeyup", EventCallback.Factory.Create<KeyboardEventArgs>(this, UpdateText2));
+            // but it goes to CapturarPagoTarjeta.
+            builder.AddAttribute(385, "onkeyup", EventCallback.Factory.Create<KeyboardEventArgs>(this, CapturarPagoTarjeta));
             // Shares aplicarPago with the cash field. As there, a keypress sees
             // cantidadPagoTarjeta before the current key's character is applied.
             builder.AddAttribute(386, "onkeypress", EventCallback.Factory.Create<KeyboardEventArgs>(this, (KeyboardEventArgs e) => aplicarPago(e)));

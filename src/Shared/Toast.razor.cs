@@ -32,9 +32,9 @@ namespace iVenta.Shared
 
         private async Task ShowToast(ToastModel newToast)
         {
-            // A type value of 0 adds no color classes; any other type name becomes the bg- and
+            // The none type adds no color classes; any other type name becomes the bg- and
             // text-bg- suffix.
-            var ClassTypeToast = (int)newToast.Type == 0 ? "" : $"bg-{newToast.Type} text-bg-{newToast.Type} border-0";
+            var ClassTypeToast = newToast.Type == EToastType.none ? "" : $"bg-{newToast.Type} text-bg-{newToast.Type} border-0";
             newToast.Class = $"fade showing {ClassTypeToast}";
 
             await InvokeAsync(() =>
@@ -56,7 +56,7 @@ namespace iVenta.Shared
 
         private async Task DismissToast(ToastModel newToast)
         {
-            var ClassTypeToast = (int)newToast.Type == 0 ? "" : $"bg-{newToast.Type} text-bg-{newToast.Type} border-0";
+            var ClassTypeToast = newToast.Type == EToastType.none ? "" : $"bg-{newToast.Type} text-bg-{newToast.Type} border-0";
 
             await Task.Delay(newToast.DurationMs).ContinueWith(a => 
             {
