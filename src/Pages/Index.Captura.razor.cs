@@ -466,7 +466,7 @@ public partial class Index : IVentaComponentBase , IAsyncDisposable {
                 Id = capa.CIDSERIE
             };
             // Each selected series row adds a quantity of exactly 1. The description is
-            // serie//lote//pedimento, while layers at 434 use lote//pedimento.
+            // serie//lote//pedimento, while AceptarCapas uses lote//pedimento.
             agregarMovimientoCapas(prod, p,capa.CNUMEROSERIE + "//" + capa.CNUMEROLOTE + "//" + capa.CPEDIMENTO, capa, 1);
         }
         CargarVenta(idDocumento,doctoGenerado);

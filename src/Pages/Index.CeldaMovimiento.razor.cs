@@ -74,16 +74,16 @@ public partial class Index : IVentaComponentBase, IAsyncDisposable
 			}
 			// True when any of discount formulas 1–4 equals its listed id, or formula 5 equals
 			// 161.
-			var flag = !(conceptoVenta.CIDFORMULAPORCDESCUENTO1 != 121 && conceptoVenta.CIDFORMULAPORCDESCUENTO2 != 131 && conceptoVenta.CIDFORMULAPORCDESCUENTO3 != 141 && conceptoVenta.CIDFORMULAPORCDESCUENTO4 != 151) || conceptoVenta.CIDFORMULAPORCDESCUENTO5 == 161;
+			var conceptoConPromociones = !(conceptoVenta.CIDFORMULAPORCDESCUENTO1 != 121 && conceptoVenta.CIDFORMULAPORCDESCUENTO2 != 131 && conceptoVenta.CIDFORMULAPORCDESCUENTO3 != 141 && conceptoVenta.CIDFORMULAPORCDESCUENTO4 != 151) || conceptoVenta.CIDFORMULAPORCDESCUENTO5 == 161;
 			// A promotion passes when one of its classifications is the product's and the units lie
 			// within its minimum and maximum volumes (each counts only when positive).
 			// Of the promotions that pass the filter, the one with the highest
 			// CPORCENTAJEDESCUENTO is taken. It is null when none pass. Only its presence is used
 			// below.
-			var admPromociones = promos.Where((admPromociones p) => !(p.CIDVALORCLASIFPRODUCTO1 != ((Movimiento)context.DataItem).Producto.IdClasificacionProducto && p.CIDVALORCLASIFPRODUCTO2 != ((Movimiento)context.DataItem).Producto.IdClasificacionProducto && p.CIDVALORCLASIFPRODUCTO3 != ((Movimiento)context.DataItem).Producto.IdClasificacionProducto && p.CIDVALORCLASIFPRODUCTO4 != ((Movimiento)context.DataItem).Producto.IdClasificacionProducto && p.CIDVALORCLASIFPRODUCTO5 != ((Movimiento)context.DataItem).Producto.IdClasificacionProducto && p.CIDVALORCLASIFPRODUCTO6 != ((Movimiento)context.DataItem).Producto.IdClasificacionProducto) && (!(p.CVOLUMENMINIMO > 0.0) || p.CVOLUMENMINIMO <= ((Movimiento)context.DataItem).Unidades) && (!(p.CVOLUMENMAXIMO > 0.0) || p.CVOLUMENMAXIMO >= ((Movimiento)context.DataItem).Unidades)).OrderByDescending((admPromociones p) => p.CPORCENTAJEDESCUENTO)
+			var promocion = promos.Where((admPromociones p) => !(p.CIDVALORCLASIFPRODUCTO1 != ((Movimiento)context.DataItem).Producto.IdClasificacionProducto && p.CIDVALORCLASIFPRODUCTO2 != ((Movimiento)context.DataItem).Producto.IdClasificacionProducto && p.CIDVALORCLASIFPRODUCTO3 != ((Movimiento)context.DataItem).Producto.IdClasificacionProducto && p.CIDVALORCLASIFPRODUCTO4 != ((Movimiento)context.DataItem).Producto.IdClasificacionProducto && p.CIDVALORCLASIFPRODUCTO5 != ((Movimiento)context.DataItem).Producto.IdClasificacionProducto && p.CIDVALORCLASIFPRODUCTO6 != ((Movimiento)context.DataItem).Producto.IdClasificacionProducto) && (!(p.CVOLUMENMINIMO > 0.0) || p.CVOLUMENMINIMO <= ((Movimiento)context.DataItem).Unidades) && (!(p.CVOLUMENMAXIMO > 0.0) || p.CVOLUMENMAXIMO >= ((Movimiento)context.DataItem).Unidades)).OrderByDescending((admPromociones p) => p.CPORCENTAJEDESCUENTO)
 				.FirstOrDefault();
-			// The promotion badge needs both a matching promotion and the concept flag.
-			if (admPromociones != null && flag)
+			// The promotion badge needs both a matching promotion and a concept with promotions.
+			if (promocion != null && conceptoConPromociones)
 			{
 				builder.AddMarkupContent(104, "<div class=\"col-3\"><label class=\"alert alert-success m-0 p-1 small\">Promocion</label></div>");
 			}

@@ -247,11 +247,11 @@ namespace iVenta.Pages
                 // The open shift is read again because this call may have just created it. The
                 // totals are then recomputed so the movement just saved is included.
                 turnoAbierto = turnosDTO.obtenerTurnosAbiertos(cajaActual.IdCaja);
-                var skimsParaCorte2 = skimsDTO.ObtenerSkimsParaCorteCaja(cajaActual.IdCaja, turnoAbierto.IdTurno);
-                if (skimsParaCorte2.Count > 0)
+                var skimsTrasGuardar = skimsDTO.ObtenerSkimsParaCorteCaja(cajaActual.IdCaja, turnoAbierto.IdTurno);
+                if (skimsTrasGuardar.Count > 0)
                 {
-                    skimsRetiro = Convert.ToDecimal(skimsParaCorte2.Where(sk => sk.IdTipoSkim == 1).Sum(s =>Math.Round( s.Importe * s.ValorTipoCambio, decimalesEmpresa, MidpointRounding.AwayFromZero)));
-                    skimsDeposito = Convert.ToDecimal(skimsParaCorte2.Where(sk => sk.IdTipoSkim == 2).Sum(s => Math.Round(s.Importe * s.ValorTipoCambio, decimalesEmpresa, MidpointRounding.AwayFromZero)));
+                    skimsRetiro = Convert.ToDecimal(skimsTrasGuardar.Where(sk => sk.IdTipoSkim == 1).Sum(s =>Math.Round( s.Importe * s.ValorTipoCambio, decimalesEmpresa, MidpointRounding.AwayFromZero)));
+                    skimsDeposito = Convert.ToDecimal(skimsTrasGuardar.Where(sk => sk.IdTipoSkim == 2).Sum(s => Math.Round(s.Importe * s.ValorTipoCambio, decimalesEmpresa, MidpointRounding.AwayFromZero)));
                 }
                 // ventasCobradas is only filled when a shift already existed, so for a shift
                 // created in this call only the cash movements count.
