@@ -7,7 +7,7 @@ namespace iVenta.CONTPAQi.Interfaces
     /// </summary>
     public interface IUsuariosVentaRepository<T> where T : class, new()
     {
-        T BuscarPorClave(string ClvaeUsuario);
+        T BuscarPorClave(string ClaveUsuario);
         T BuscarPorId(int IdUsuario);
         List<T> TraerPorTipoSistema(TipoSistema TipoSistema);
         List<T> TraerTodo();

@@ -18,14 +18,12 @@ public class AgentesRepository<T> : iVenta.CONTPAQi.Interfaces.IAgenteVentaRepos
 
     public T BuscarPorCodigo(string CodigoAgente)
     {
-        var ret = _AgenteRepository.BuscarPorCodigo(CodigoAgente);
-        return ret;
+        return _AgenteRepository.BuscarPorCodigo(CodigoAgente);
     }
 
     public T BuscarPorId(int IdAgente)
     {
-        var ret = _AgenteRepository.BuscarPorId(IdAgente);
-        return ret;
+        return _AgenteRepository.BuscarPorId(IdAgente);
     }
 
     /// <summary>
@@ -33,14 +31,12 @@ public class AgentesRepository<T> : iVenta.CONTPAQi.Interfaces.IAgenteVentaRepos
     /// </summary>
     public List<T> TraerPorTipo(TipoAgente TipoAgente)
     {
-        var ret = _AgenteRepository.TraerPorTipo(TipoAgente);
-        return ret;
+        return _AgenteRepository.TraerPorTipo(TipoAgente);
     }
 
     public List<T> TraerTodo()
     {
-        var ret = _AgenteRepository.TraerTodo();
-        return ret;
+        return _AgenteRepository.TraerTodo();
     }
 }
 

@@ -19,26 +19,22 @@ public sealed class ClientesRepository<T> : iVenta.CONTPAQi.Interfaces.IClienteV
 
     public T BuscarPorCodigo(string codigoCliente)
     {
-        T t = _clientesRepository.BuscarPorCodigo(codigoCliente);
-        return t;
+        return _clientesRepository.BuscarPorCodigo(codigoCliente);
     }
 
     public T BuscarPorId(int idCliente)
     {
-        T t = _clientesRepository.BuscarPorId(idCliente);
-        return t;
+        return _clientesRepository.BuscarPorId(idCliente);
     }
 
     public List<T> TraerClientes()
     {
-        List<T> t = _clientesRepository.TraerClientes();
-        return t;
+        return _clientesRepository.TraerClientes();
     }
 
     public List<T> TraerClientesPorEstatus()
     {
-        List<T> t = _clientesRepository.TraerClientesPorEstatus();
-        return t;
+        return _clientesRepository.TraerClientesPorEstatus();
     }
 
     /// <summary>
@@ -46,13 +42,11 @@ public sealed class ClientesRepository<T> : iVenta.CONTPAQi.Interfaces.IClienteV
     /// </summary>
     public List<T> TraerPorTipo(TipoCliente tipoCliente)
     {
-        List<T> t = _clientesRepository.TraerPorTipo(tipoCliente);
-        return t;
+        return _clientesRepository.TraerPorTipo(tipoCliente);
     }
 
     public List<T> TraerProveedores()
     {
-        List<T> t = _clientesRepository.TraerProveedores();
-        return t;
+        return _clientesRepository.TraerProveedores();
     }
 }

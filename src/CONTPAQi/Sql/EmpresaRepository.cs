@@ -17,13 +17,11 @@ public class EmpresaRepository<T> : iVenta.CONTPAQi.Interfaces.IEmpresaVentaRepo
     }
     public T BuscarPorNombre(string nombreEmpresa)
     {
-        T t =  _empresaRepository.BuscarPorNombre(nombreEmpresa);
-        return t;
+        return _empresaRepository.BuscarPorNombre(nombreEmpresa);
     }
 
     public List<T> TraerTodo()
     {
-        List<T> t = _empresaRepository.TraerTodo();
-        return t;
+        return _empresaRepository.TraerTodo();
     }
 }

@@ -18,19 +18,16 @@ public class MonedasVentaRepository<T> : iVenta.CONTPAQi.Interfaces.IMonedasVent
 
     public T BuscarPorId(int idMoneda)
     {
-        T t = _monedaRepository.BuscarPorId(idMoneda);
-        return t;
+        return _monedaRepository.BuscarPorId(idMoneda);
     }
 
     public T BuscarPorNombre(string nombreMoneda)
     {
-        T t = _monedaRepository.BuscarPorNombre(nombreMoneda);
-        return t;
+        return _monedaRepository.BuscarPorNombre(nombreMoneda);
     }
 
     public List<T> TraerTodo()
     {
-        List<T> t = _monedaRepository.TraerTodo();
-        return t;
+        return _monedaRepository.TraerTodo();
     }
 }

@@ -25,37 +25,27 @@ where T : class, new()
 	/// </summary>
 	public T? BuscarPorCodigo(string CodigoProducto)
 	{
-		T? producto = _productoRepository.BuscarPorCodigo(CodigoProducto);
-
-		return producto;
+		return _productoRepository.BuscarPorCodigo(CodigoProducto);
 	}
 
 	public T? BuscarPorId(int IdProducto)
 	{
-		T? producto = _productoRepository.BuscarPorId(IdProducto);
-
-		return producto;
+		return _productoRepository.BuscarPorId(IdProducto);
 	}
 
 	public List<T> TraerPorTipo(TipoProducto TipoProducto)
 	{
-		var productos = _productoRepository.TraerPorTipo(TipoProducto);
-
-		return productos;
+		return _productoRepository.TraerPorTipo(TipoProducto);
 	}
 
 	public List<T> TraerTodo()
 	{
-		var productos = _productoRepository.TraerTodo();
-
-		return productos;
+		return _productoRepository.TraerTodo();
 	}
 
 	public List<T> TraerPorEstatus()
 	{
-		var productos = _productoRepository.TraerPorEstatus();
-
-		return productos;
+		return _productoRepository.TraerPorEstatus();
 	}
 
 	public List<T> BuscarPorCoincidencia(string Codigo)

@@ -19,9 +19,7 @@ where T : class, new()
 
 	public  T? BuscarPorId(int idUnidad)
 	{
-		T? producto = _UnidadMedidaRepository.BuscarPorId(idUnidad);
-
-		return producto;
+		return _UnidadMedidaRepository.BuscarPorId(idUnidad);
 	}
 
 	/// <summary>
@@ -29,15 +27,11 @@ where T : class, new()
 	/// </summary>
 	public  T? BuscarPorNombre(string nombreUnidad)
 	{
-		T? producto = _UnidadMedidaRepository.BuscarPorNombre(nombreUnidad);
-
-		return producto;
+		return _UnidadMedidaRepository.BuscarPorNombre(nombreUnidad);
 	}
 
 	public  List<T> TraerTodo()
 	{
-		var productos = _UnidadMedidaRepository.TraerTodo();
-
-		return productos;
+		return _UnidadMedidaRepository.TraerTodo();
 	}
 }

@@ -19,18 +19,14 @@ where T : class, new()
 		_CAC10000Repository = CAC10000Repository;
 	}
 
-	public  T? BuscarPorClave(string ClvaeUsuario)
+	public  T? BuscarPorClave(string ClaveUsuario)
 	{
-		T? producto = _CAC10000Repository.BuscarPorClave(ClvaeUsuario);
-
-		return producto;
+		return _CAC10000Repository.BuscarPorClave(ClaveUsuario);
 	}
 
 	public  T? BuscarPorId(int IdUsuario)
 	{
-		T? producto = _CAC10000Repository.BuscarPorId(IdUsuario);
-
-		return producto;
+		return _CAC10000Repository.BuscarPorId(IdUsuario);
 	}
 
 	/// <summary>
@@ -38,16 +34,12 @@ where T : class, new()
 	/// </summary>
 	public  List<T> TraerPorTipoSistema(TipoSistema TipoSistema)
 	{
-		var productos = _CAC10000Repository.TraerPorTipoSistema(TipoSistema);
-
-		return productos;
+		return _CAC10000Repository.TraerPorTipoSistema(TipoSistema);
 	}
 
 	public  List<T> TraerTodo()
 	{
-		var productos = _CAC10000Repository.TraerTodo();
-
-		return productos;
+		return _CAC10000Repository.TraerTodo();
 	}
 }
 

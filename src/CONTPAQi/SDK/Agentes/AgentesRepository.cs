@@ -24,26 +24,22 @@ namespace iVenta.CONTPAQi.SDK.Agentes
 
         public T BuscarPorCodigo(string CodigoAgente)
         {
-            T Agente = _AgenteRepository.BuscarPorCodigo(CodigoAgente);
-            return Agente;
+            return _AgenteRepository.BuscarPorCodigo(CodigoAgente);
         }
 
         public T BuscarPorId(int IdAgente)
         {
-            T Agente = _AgenteRepository.BuscarPorId(IdAgente);
-            return Agente;
+            return _AgenteRepository.BuscarPorId(IdAgente);
         }
 
         public List<T> TraerPorTipo(TipoAgente TipoAgente)
         {
-            List<T> Agentes = _AgenteRepository.TraerPorTipo(TipoAgente);
-            return Agentes;
+            return _AgenteRepository.TraerPorTipo(TipoAgente);
         }
 
         public List<T> TraerTodo()
         {
-            List<T> Agentes = _AgenteRepository.TraerTodo();
-            return Agentes;
+            return _AgenteRepository.TraerTodo();
         }
 
 

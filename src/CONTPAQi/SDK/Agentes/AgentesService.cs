@@ -24,8 +24,7 @@ namespace iVenta.CONTPAQi.SDK.Agentes
             Agente.DatosExtra.Add("CTEXTOEXTRA1", "Agente creado desde iVenta");
 
 
-            int Id = _AgenteService.Crear(Agente);
-            return Id;
+            return _AgenteService.Crear(Agente);
         }
 
         /// <summary>
@@ -33,8 +32,7 @@ namespace iVenta.CONTPAQi.SDK.Agentes
         /// </summary>
         public int Crear(Dictionary<string, string> DatosAgente)
         {
-            int Id = _AgenteService.Crear(DatosAgente);
-            return Id;
+            return _AgenteService.Crear(DatosAgente);
         }
 
         public void Actualizar(string CodigoAgente, Dictionary<string, string> DatosAgente)
